@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Collections;
 using System.Windows.Forms;
-using ImageComboBoxProject;
 using Microsoft.Win32;
 
 namespace ralmeria

@@ -832,6 +832,8 @@ namespace ralmeria
             pantGraphic_CreateArrayWithIndexes();
 
 
+            // The layout for the screen's mode comes first: the rows hidden below stay hidden.
+            getmetriks();
             checkparams_SyncBfAndFf();
             checkparams_show_additional_options();
 
@@ -846,8 +848,6 @@ namespace ralmeria
             int scrollw = System.Windows.Forms.SystemInformation.HorizontalScrollBarHeight;
             this.tableLayoutPanel6.Padding = new Padding(0, 0, 0, scrollw);
 
-
-            getmetriks();
 
             // Switching Dock to None and back to Fill forces the board to be laid out again.
             // Assigning Fill alone would be no change.

@@ -1,0 +1,6 @@
+namespace ralmeria
+{
+	public enum ENUM_PROGRAM_MODES
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace ralmeria
+{
+	public enum ENUM_SPEED_MODES
+	{
+		FAST
+	}
+}

@@ -1,0 +1,8 @@
+namespace ralmeria
+{
+	public struct SutterSpeedValueItem
+	{
+		public double value;
+		public string name;
+	}
+}

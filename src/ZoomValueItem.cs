@@ -1,0 +1,8 @@
+namespace ralmeria
+{
+	public struct ZoomValueItem
+	{
+		public double value;
+		public string name;
+	}
+}
