@@ -23,26 +23,48 @@ namespace Goheer.EXIF
 
 		public EXIFextractor(string fileName, string separator, string format)
 		{
-			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
-			using (Image img = Image.FromStream(fs, false, false))
+			Image img;
+			try
+			{
+				img = Image.FromFile(fileName);
+			}
+			catch (Exception)
+			{
+				return; // not a picture: no tags
+			}
+			// libgdiplus hands the values over in the file's byte order: "MM" after the Exif mark is
+			// big-endian.
+			byte[] head = new byte[65536];
+			int n;
+			using (FileStream fs = File.OpenRead(fileName)) n = fs.Read(head, 0, head.Length);
+			int mark = Encoding.ASCII.GetString(head, 0, n).IndexOf("Exif\0\0MM", StringComparison.Ordinal);
+			using (img)
 			{
 				foreach (PropertyItem p in img.PropertyItems)
 				{
 					string name = TagNames.ContainsKey(p.Id) ? (string)TagNames[p.Id] : "0x" + p.Id.ToString("X4");
-					pairs.Add(new System.Web.UI.Pair(name, ValueText(p)));
+					pairs.Add(new System.Web.UI.Pair(name, ValueText(p, mark >= 0)));
 				}
 			}
 		}
 
-		private static string ValueText(PropertyItem p)
+		private static ulong Number(byte[] v, int start, int size, bool bigEndian)
+		{
+			ulong r = 0;
+			for (int i = 0; i < size; i++)
+				r |= (ulong)v[start + (bigEndian ? size - 1 - i : i)] << (8 * i);
+			return r;
+		}
+
+		private static string ValueText(PropertyItem p, bool bigEndian)
 		{
 			if (p.Value == null || p.Value.Length == 0) return "";
 			switch (p.Type)
 			{
 				case 2: return Encoding.ASCII.GetString(p.Value).TrimEnd('\0');
-				case 3: return BitConverter.ToUInt16(p.Value, 0).ToString();
-				case 4: return BitConverter.ToUInt32(p.Value, 0).ToString();
-				case 5: return p.Value.Length < 8 ? "" : BitConverter.ToUInt32(p.Value, 0) + "/" + BitConverter.ToUInt32(p.Value, 4);
+				case 3: return Number(p.Value, 0, 2, bigEndian).ToString();
+				case 4: return Number(p.Value, 0, 4, bigEndian).ToString();
+				case 5: return p.Value.Length < 8 ? "" : Number(p.Value, 0, 4, bigEndian) + "/" + Number(p.Value, 4, 4, bigEndian);
 				default: return BitConverter.ToString(p.Value);
 			}
 		}
