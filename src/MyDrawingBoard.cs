@@ -42,6 +42,12 @@ namespace ralmeria
 			Invalidate();
 		}
 
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			fittoscreen();
+		}
+
 		private PointF ToBoard(MainForm f, double x, double y)
 		{
 			return new PointF((float)(DestRect2.X + x * DestRect2.Width / f.new_ImageWidth),
@@ -57,6 +63,7 @@ namespace ralmeria
 			g.DrawImage(image, DestRect2);
 			MainForm f = MainForm.Instance;
 			if (f == null || f.new_ImageWidth <= 0 || f.new_ImageHeight <= 0 || f.arrayb == null || f.arrayb_2 == null) return;
+			g.SetClip(DestRect2);
 			if (f.bool_showBokehMask) DrawMask(g, f);
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			using (Pen dark = new Pen(Color.FromArgb(160, 0, 0, 0), 3))
