@@ -1,0 +1,100 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using Xunit;
+
+namespace ralmeria.Tests
+{
+	public class RenderTests
+	{
+		/// <summary>One-pixel black and white columns.</summary>
+		private static Bitmap Stripes(int size)
+		{
+			Bitmap b = new Bitmap(size, size, PixelFormat.Format32bppArgb);
+			for (int x = 0; x < size; x++)
+				for (int y = 0; y < size; y++)
+					b.SetPixel(x, y, x % 2 == 0 ? Color.Black : Color.White);
+			return b;
+		}
+
+		private static double[] Filled(int length, double value)
+		{
+			double[] a = new double[length];
+			for (int i = 0; i < length; i++) a[i] = value;
+			return a;
+		}
+
+		private static Bitmap Render(MainForm form, Bitmap input, double back, double front)
+		{
+			form.new_ImageWidth = input.Width;
+			form.new_ImageHeight = input.Height;
+			form.current_grad = 90;
+			form.arrayb_2 = Filled(100, front);
+			return form.makeFilterfromMask(form.GetBitmapCircleMask(1f)).ApplyFilter(50, 50, 20, input, Filled(100, back), 0, 0, 0);
+		}
+
+		[Fact]
+		public void TheBandStaysSharpAndTheSidesFollowTheirArrays()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			using (Bitmap input = Stripes(100))
+			using (Bitmap output = Render(form, input, 5, 0))
+			{
+				Assert.Equal(input.Size, output.Size);
+				Assert.Equal(input.GetPixel(30, 50).ToArgb(), output.GetPixel(30, 50).ToArgb());
+				Assert.Equal(input.GetPixel(31, 45).ToArgb(), output.GetPixel(31, 45).ToArgb());
+				Assert.InRange(output.GetPixel(30, 10).R, 80, 180);
+				Assert.InRange(output.GetPixel(31, 10).R, 80, 180);
+				Assert.Equal(input.GetPixel(30, 90).ToArgb(), output.GetPixel(30, 90).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void ZeroStrengthLeavesThePictureAsItWas()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			using (Bitmap input = Stripes(60))
+			using (Bitmap output = Render(form, input, 0, 0))
+			{
+				for (int x = 0; x < 60; x += 7)
+					for (int y = 0; y < 60; y += 3)
+						Assert.Equal(input.GetPixel(x, y).ToArgb(), output.GetPixel(x, y).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void PreviewSetsTheResultAndEnds()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				form.boolMainMethodRunning_preview = true;
+				form.methodCreationOfTiltShiftPhoto_Preview(0);
+				Assert.False(form.boolMainMethodRunning_preview);
+				Assert.Equal(form.imgWorkedImage.Size, form.imgWorkedImage_withtiltshift.Size);
+			}
+		}
+
+		private static Bitmap Plain(Color c)
+		{
+			Bitmap b = new Bitmap(4, 4, PixelFormat.Format32bppArgb);
+			using (Graphics g = Graphics.FromImage(b)) g.Clear(c);
+			return b;
+		}
+
+		[Fact]
+		public void BrightnessContrastAndSaturationMoveThePixels()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				Color grey = Color.FromArgb(100, 100, 100), dark = Color.FromArgb(60, 60, 60), light = Color.FromArgb(200, 200, 200);
+				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(grey), 50, 0)).GetPixel(1, 1).R > 120);
+				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(grey), -50, 0)).GetPixel(1, 1).R < 80);
+				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(dark), 0, 50)).GetPixel(1, 1).R < 50);
+				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(light), 0, 50)).GetPixel(1, 1).R > 220);
+				Color pale = ((Bitmap)form.GetSaturateImageFromEnotherImage(Plain(Color.FromArgb(200, 50, 50)), -100, 2)).GetPixel(1, 1);
+				Assert.Equal(pale.R, pale.G);
+				Color vivid = ((Bitmap)form.GetSaturateImageFromEnotherImage(Plain(Color.FromArgb(150, 100, 100)), 50, 2)).GetPixel(1, 1);
+				Assert.True(vivid.R > 150 && vivid.G < 100);
+			}
+		}
+	}
+}
