@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace ralmeria
 {
@@ -112,43 +111,53 @@ namespace ralmeria
 				int[] dst = new int[W * H];
 				f.int_CurrentLine = 0;
 				f.int_CurrentAllLines = H;
+				// The rows are shared by worker threads; this thread waits for them, so aborting it
+				// (Cancel) ends the wait, and the workers stop at their next row.
 				Thread caller = Thread.CurrentThread;
-				Parallel.For(0, H, (y, state) =>
+				int nextRow = -1;
+				ThreadStart rows = delegate
 				{
-					if ((caller.ThreadState & (ThreadState.AbortRequested | ThreadState.Aborted | ThreadState.Stopped)) != 0)
+					int y;
+					while ((y = Interlocked.Increment(ref nextRow)) < H && (caller.ThreadState & (ThreadState.AbortRequested | ThreadState.Aborted | ThreadState.Stopped)) == 0)
 					{
-						state.Stop();
-						return;
-					}
-					for (int x = 0; x < W; x++)
-					{
-						double s = (x - cx) * nx + (y - cy) * ny;
-						int radius = (int)(BlurRadius(s / scale, half / scale, arrayb, front) * scale + 0.5);
-						if (radius < 1)
+						for (int x = 0; x < W; x++)
 						{
-							dst[y * W + x] = src[y * W + x];
-							continue;
+							double s = (x - cx) * nx + (y - cy) * ny;
+							int radius = (int)(BlurRadius(s / scale, half / scale, arrayb, front) * scale + 0.5);
+							if (radius < 1)
+							{
+								dst[y * W + x] = src[y * W + x];
+								continue;
+							}
+							KernelBoxes kb = KernelFor(radius, s < 0, bokehType);
+							double r = 0, g = 0, b = 0, wsum = 0;
+							for (int i = 0; i < kb.w.Length; i++)
+							{
+								if (kb.w[i] == 0) continue;
+								int bx0 = Math.Max(0, x + kb.x0[i]), bx1 = Math.Min(W, x + kb.x1[i]);
+								int by0 = Math.Max(0, y + kb.y0[i]), by1 = Math.Min(H, y + kb.y1[i]);
+								if (bx1 <= bx0 || by1 <= by0) continue;
+								int a = by1 * W1 + bx1, bb = by0 * W1 + bx1, c = by1 * W1 + bx0, e = by0 * W1 + bx0;
+								double wa = kb.w[i] / (double)((bx1 - bx0) * (by1 - by0));
+								r += wa * (sum[0][a] - sum[0][bb] - sum[0][c] + sum[0][e]);
+								g += wa * (sum[1][a] - sum[1][bb] - sum[1][c] + sum[1][e]);
+								b += wa * (sum[2][a] - sum[2][bb] - sum[2][c] + sum[2][e]);
+								wsum += kb.w[i];
+							}
+							dst[y * W + x] = wsum <= 0 ? src[y * W + x] : unchecked((int)0xFF000000)
+								| (Math.Min(255, (int)(r / wsum + 0.5)) << 16) | (Math.Min(255, (int)(g / wsum + 0.5)) << 8) | Math.Min(255, (int)(b / wsum + 0.5));
 						}
-						KernelBoxes kb = KernelFor(radius, s < 0, bokehType);
-						double r = 0, g = 0, b = 0, wsum = 0;
-						for (int i = 0; i < kb.w.Length; i++)
-						{
-							if (kb.w[i] == 0) continue;
-							int bx0 = Math.Max(0, x + kb.x0[i]), bx1 = Math.Min(W, x + kb.x1[i]);
-							int by0 = Math.Max(0, y + kb.y0[i]), by1 = Math.Min(H, y + kb.y1[i]);
-							if (bx1 <= bx0 || by1 <= by0) continue;
-							int a = by1 * W1 + bx1, bb = by0 * W1 + bx1, c = by1 * W1 + bx0, e = by0 * W1 + bx0;
-							double wa = kb.w[i] / (double)((bx1 - bx0) * (by1 - by0));
-							r += wa * (sum[0][a] - sum[0][bb] - sum[0][c] + sum[0][e]);
-							g += wa * (sum[1][a] - sum[1][bb] - sum[1][c] + sum[1][e]);
-							b += wa * (sum[2][a] - sum[2][bb] - sum[2][c] + sum[2][e]);
-							wsum += kb.w[i];
-						}
-						dst[y * W + x] = wsum <= 0 ? src[y * W + x] : unchecked((int)0xFF000000)
-							| (Math.Min(255, (int)(r / wsum + 0.5)) << 16) | (Math.Min(255, (int)(g / wsum + 0.5)) << 8) | Math.Min(255, (int)(b / wsum + 0.5));
+						Interlocked.Increment(ref f.int_CurrentLine);
 					}
-					Interlocked.Increment(ref f.int_CurrentLine);
-				});
+				};
+				Thread[] workers = new Thread[Environment.ProcessorCount];
+				for (int i = 0; i < workers.Length; i++)
+				{
+					workers[i] = new Thread(rows);
+					workers[i].IsBackground = true;
+					workers[i].Start();
+				}
+				foreach (Thread worker in workers) worker.Join();
 
 				Bitmap Output = new Bitmap(W, H, PixelFormat.Format32bppArgb);
 				bd = Output.LockBits(new Rectangle(0, 0, W, H), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
