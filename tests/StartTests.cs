@@ -26,6 +26,23 @@ namespace ralmeria.Tests
 		}
 
 		[Fact]
+		public void ClosingKeepsTheWindowsPlaceAndCountsTheRun()
+		{
+			System.Drawing.Rectangle bounds = new System.Drawing.Rectangle(40, 30, 1000, 700);
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				form.Bounds = bounds;
+				form.SaveIniParams();
+			}
+			using (MainForm form = new MainForm())
+			{
+				Assert.Equal(bounds, form.Bounds);
+				Assert.Equal("1", form.GetStrParameterFromIni("NumberOfRun", "Value"));
+				Assert.False(form.isTheProgramRunTheFirstTime);
+			}
+		}
+
+		[Fact]
 		public void TextsBeforeAnyLanguageIsLoadedAreEmpty()
 		{
 			MainForm form = (MainForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
