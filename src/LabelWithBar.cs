@@ -11,10 +11,18 @@ namespace ralmeria
 		public int mVal;
 		public int maxVal = 100;
 
-		protected override void OnPaint(PaintEventArgs e)
+		/// <summary>
+		/// Fills the share mVal / maxVal of the width, from the left.
+		/// </summary>
+		public static void PaintBar(Graphics g, int width, int height, int mVal, int maxVal)
 		{
 			if (maxVal > 0 && mVal > 0)
-				e.Graphics.FillRectangle(Brushes.LightGreen, 0, 0, Width * System.Math.Min(mVal, maxVal) / maxVal, Height);
+				g.FillRectangle(Brushes.LightGreen, 0, 0, width * System.Math.Min(mVal, maxVal) / maxVal, height);
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			PaintBar(e.Graphics, Width, Height, mVal, maxVal);
 			base.OnPaint(e);
 		}
 	}

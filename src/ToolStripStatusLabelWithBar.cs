@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ralmeria
@@ -13,8 +12,7 @@ namespace ralmeria
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			if (maxVal > 0 && mVal > 0)
-				e.Graphics.FillRectangle(Brushes.LightGreen, 0, 0, Width * System.Math.Min(mVal, maxVal) / maxVal, Height);
+			LabelWithBar.PaintBar(e.Graphics, Width, Height, mVal, maxVal);
 			base.OnPaint(e);
 		}
 	}
