@@ -221,8 +221,6 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.toolStripMenuItem8.Click += new System.EventHandler(this.toolStripMenuItem8_Click);
 		this.MenuItemAbout.Click += new System.EventHandler(this.MenuItemAbout_Click);
 		this.helpToolStripMenuItem.DropDownOpening += new System.EventHandler(this.helpToolStripMenuItem_DropDownOpening);
-		this.addFolderToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
-		this.MenuItemHelp.ShortcutKeys = System.Windows.Forms.Keys.F1;
 		//
 		// contextMenuStrip4, contextMenuStrip3: size presets, Tag = pixels
 		//
