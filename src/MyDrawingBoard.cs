@@ -23,10 +23,18 @@ namespace ralmeria
 			BackColor = SystemColors.ControlDark;
 		}
 
+		/// <summary>
+		/// The board draws its own copy, so its owner may dispose the picture it handed over.
+		/// </summary>
 		public Image Image
 		{
 			get { return image; }
-			set { image = value; fittoscreen(); }
+			set
+			{
+				if (image != null) image.Dispose();
+				image = value == null ? null : new Bitmap(value);
+				fittoscreen();
+			}
 		}
 
 		public void fittoscreen()

@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Reflection;
+using System.Threading;
 using Xunit;
 
 namespace ralmeria.Tests
@@ -70,6 +73,24 @@ namespace ralmeria.Tests
 				form.methodCreationOfTiltShiftPhoto_Preview(0);
 				Assert.False(form.boolMainMethodRunning_preview);
 				Assert.Equal(form.imgWorkedImage.Size, form.imgWorkedImage_withtiltshift.Size);
+			}
+		}
+
+		[Fact]
+		public void TheBoardPaintsDuringASecondPreview()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+				MyDrawingBoard board = (MyDrawingBoard)typeof(MainForm).GetField("drawingBoard1", hidden).GetValue(form);
+				form.GetValuesFromControlsAndRefreshLabels();
+				form.boolMainMethodRunning_preview = true;
+				form.methodCreationOfTiltShiftPhoto_Preview(0);
+				form.Completed_MainMethod();
+				typeof(MainForm).GetMethod("button10_Click", hidden).Invoke(form, new object[] { null, EventArgs.Empty });
+				using (Bitmap shot = new Bitmap(board.Width, board.Height))
+					board.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+				((Thread)typeof(MainForm).GetField("thread_mainCreation", hidden).GetValue(form)).Join();
 			}
 		}
 
