@@ -111,6 +111,8 @@ namespace ralmeria
 				int[] dst = new int[W * H];
 				f.int_CurrentLine = 0;
 				f.int_CurrentAllLines = H;
+				f.progressbarCreation_current = 0;
+				f.progressbarCreation_max = H;
 				// The rows are shared by worker threads; this thread waits for them, so aborting it
 				// (Cancel) ends the wait, and the workers stop at their next row.
 				Thread caller = Thread.CurrentThread;
@@ -148,6 +150,7 @@ namespace ralmeria
 								| (Math.Min(255, (int)(r / wsum + 0.5)) << 16) | (Math.Min(255, (int)(g / wsum + 0.5)) << 8) | Math.Min(255, (int)(b / wsum + 0.5));
 						}
 						Interlocked.Increment(ref f.int_CurrentLine);
+						Interlocked.Increment(ref f.progressbarCreation_current);
 					}
 				};
 				Thread[] workers = new Thread[Environment.ProcessorCount];

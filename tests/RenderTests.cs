@@ -73,6 +73,8 @@ namespace ralmeria.Tests
 				form.methodCreationOfTiltShiftPhoto_Preview(0);
 				Assert.False(form.boolMainMethodRunning_preview);
 				Assert.Equal(form.imgWorkedImage.Size, form.imgWorkedImage_withtiltshift.Size);
+				Assert.Equal(form.imgWorkedImage.Height, form.progressbarCreation_max);
+				Assert.Equal(form.progressbarCreation_max, form.progressbarCreation_current);
 			}
 		}
 
