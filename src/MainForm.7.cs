@@ -296,6 +296,11 @@ namespace ralmeria
 				img.Dispose();
 				CollectAllResources();
 			}
+			catch (Exception ex) when (!(ex is ThreadAbortException))
+			{
+				// A failed write is told on the UI thread; Cancel (an abort) passes by this.
+				Invoke((MethodInvoker)delegate { UserMessages.Message(GS("msg_CannotSaveImage") + "\n" + fileName, AssemblyProduct); });
+			}
 			finally
 			{
 				boolMainMethodRunning_save = false;

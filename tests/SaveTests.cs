@@ -51,6 +51,21 @@ namespace ralmeria.Tests
 		}
 
 		[Fact]
+		public void AFailedWriteIsToldAndEndsTheRun()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			using (ModalCloser boxes = new ModalCloser())
+			{
+				form.GetValuesFromControlsAndRefreshLabels();
+				Assert.NotEqual(System.IntPtr.Zero, form.Handle);
+				form.boolMainMethodRunning_save = true;
+				form.methodCreationOfTiltShiftPhoto_Save("/proc/ralmeria-out.jpg");
+				Assert.False(form.boolMainMethodRunning_save);
+				Assert.Single(boxes.Seen);
+			}
+		}
+
+		[Fact]
 		public void OptionsOkStoresTheQualityAndCancelDoesNot()
 		{
 			using (MainForm form = TestEnv.NewMainForm())
