@@ -589,6 +589,10 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.numericUpDown2.Value = 1200;
 		this.numericUpDown2.Width = 60;
 		this.numericUpDown2.ContextMenuStrip = this.contextMenuStrip3;
+		// Mono's text box in each field holds an edit menu of its own, which would come before
+		// the field's presets on a right-click.
+		foreach (System.Windows.Forms.Control part in this.numericUpDown1.Controls) part.ContextMenu = null;
+		foreach (System.Windows.Forms.Control part in this.numericUpDown2.Controls) part.ContextMenu = null;
 		//
 		// tableLayoutPanel8: Save as and Cancel
 		//

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -62,6 +63,28 @@ namespace ralmeria.Tests
 				form.methodCreationOfTiltShiftPhoto_Save("/proc/ralmeria-out.jpg");
 				Assert.False(form.boolMainMethodRunning_save);
 				Assert.Single(boxes.Seen);
+			}
+		}
+
+		[Fact]
+		public void RightClickOnASizeFieldOpensItsPresets()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				Assert.NotEqual(System.IntPtr.Zero, form.Handle);
+				ContextMenuStrip presets = form.numericUpDown1.ContextMenuStrip;
+				foreach (Control part in form.numericUpDown1.Controls)
+				{
+					// Mono opens a part's own menu first, and modally: fail here rather than wait.
+					Assert.Null(typeof(Control).GetField("context_menu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(part));
+					const int WM_CONTEXTMENU = 0x7B;
+					typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(part, new object[] { Message.Create(part.Handle, WM_CONTEXTMENU, part.Handle, (System.IntPtr)(-1)) });
+					Assert.True(presets.Visible);
+					presets.Close();
+				}
+				presets.Items[0].PerformClick();
+				Assert.Equal(640, form.numericUpDown1.Value);
 			}
 		}
 
