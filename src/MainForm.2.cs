@@ -324,7 +324,7 @@ namespace ralmeria
 		// Load all files into the file list
 		public ArrayList GetAllFilesFromFolder(string strFolder, string[] strExtensions, bool boolRecursive) 
 		{
-			Recursive = false;
+			Recursive = boolRecursive;
 			Extensions = new ArrayList();
 			
 			// An empty array leaves Extensions empty but not null, so getFiles then matches no

@@ -126,12 +126,15 @@ namespace ralmeria
                 value2_strong = (colorSlider_strong.Value / 10.0) / 100.0;
                 value2_strong_front = (colorSlider_strong_front.Value / 10.0) / 100.0;
                 // flag3 is cleared while the front sliders are copied from the back ones. This
-                // makes the front ValueChanged handlers skip their own recompute during the copy.
+                // makes the front ValueChanged handlers skip their own recompute during the copy,
+                // so the copied values are taken over here.
                 if (checkBox_syncBfAndFf.Checked == true)
                 {
                     flag3 = false;
                     colorSlider_graph_front.Value = colorSlider_graph.Value;
                     colorSlider_strong_front.Value = colorSlider_strong.Value;
+                    current_speed_front = current_speed;
+                    value2_strong_front = value2_strong;
                     flag3 = true;
                 }
             }
@@ -232,6 +235,7 @@ namespace ralmeria
                 GetCurrentParametersFromSliders();
                 pantGraphic_CreateArrayWithIndexes();
                 boolMainMethodRunning_preview = true;
+                bool_firstStart_MainMethod = true;
                 DisableOrEnableElements(false);
                 // A background thread, so it does not keep the process alive on exit. Lowest
                 // priority keeps the UI thread responsive while rendering. The 0 is passed as the
@@ -245,9 +249,9 @@ namespace ralmeria
 
         /// <summary>
         /// Polls the worker's run flags and progress values from the UI thread.
-        /// bool_firstStart_MainMethod latches once a run has been seen. So Completed_MainMethod
-        /// fires only after a run that actually started has ended, and only once per run, because
-        /// it clears the latch.
+        /// bool_firstStart_MainMethod latches when a run starts (or once a run has been seen). So
+        /// Completed_MainMethod fires only after a run that actually started has ended, even one
+        /// that ended before the first tick, and only once per run, because it clears the latch.
         /// </summary>
         private void timer4_progressbar_Tick(object sender, EventArgs e)
         {

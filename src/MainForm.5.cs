@@ -785,141 +785,154 @@ namespace ralmeria
 
                     // RAW loads are serialized on countLock2 and other formats on countLock_JPG. A
                     // RAW load and a non-RAW load can still run at the same time. Each branch
-                    // exits its lock just before returning.
+                    // exits its lock in a finally, so a throwing decoder or orientation reader
+                    // does not leave it held.
                     System.Threading.Monitor.Enter(countLock2);
-                    Int32 oo1 = GetOrientationFromExif(strCurrentFullNameOfFile);
-                    Bitmap newbitmap = new Bitmap(1, 1);
-                    Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
-                    IntPtr INTDESTHBMGhdc = g.GetHdc();
-                    System.IntPtr INTResHBitmap = GetHbitmapOfFile(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType));
-                    bool istrue = false;
-                    if (INTResHBitmap.ToInt64() != (Int64)(0))
+                    try
                     {
-                        try
+                        Int32 oo1 = GetOrientationFromExif(strCurrentFullNameOfFile);
+                        Bitmap newbitmap = new Bitmap(1, 1);
+                        Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
+                        IntPtr INTDESTHBMGhdc = g.GetHdc();
+                        System.IntPtr INTResHBitmap = GetHbitmapOfFile(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType));
+                        bool istrue = false;
+                        if (INTResHBitmap.ToInt64() != (Int64)(0))
                         {
-                            newbitmap = Image.FromHbitmap(INTResHBitmap);
-                            istrue = true;
+                            try
+                            {
+                                newbitmap = Image.FromHbitmap(INTResHBitmap);
+                                istrue = true;
+                            }
+                            catch { istrue = false; }
                         }
-                        catch { istrue = false; }
-                    }
 
 
-                    // EXIF orientation 0 or 1 leaves the image as loaded. 3 turns it 180°, 6 turns
-                    // it 90° clockwise, and 8 turns it 270° clockwise. The mirrored values 2, 4, 5
-                    // and 7 are not handled and leave the image unchanged.
-                    if ((oo1 == 0) || (oo1 == 1))
-                    {
-
-                    }
-                    else
-                    {
-                        if (oo1 == 3)
+                        // EXIF orientation 0 or 1 leaves the image as loaded. 3 turns it 180°, 6 turns
+                        // it 90° clockwise, and 8 turns it 270° clockwise. The mirrored values 2, 4, 5
+                        // and 7 are not handled and leave the image unchanged.
+                        if ((oo1 == 0) || (oo1 == 1))
                         {
-                            newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
                         }
                         else
                         {
-                            if (oo1 == 6)
+                            if (oo1 == 3)
                             {
-                                newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             }
                             else
                             {
-                                if (oo1 == 8)
+                                if (oo1 == 6)
                                 {
-                                    newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                }
+                                else
+                                {
+                                    if (oo1 == 8)
+                                    {
+                                        newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    }
                                 }
                             }
                         }
+
+                        // A failed load returns null. Callers must check for it.
+                        if (istrue == false) { newbitmap = null; }
+                        PlatformInvokeGDI32.DeleteObject(INTResHBitmap);
+                        g.ReleaseHdc(INTDESTHBMGhdc);
+                        PlatformInvokeGDI32.DeleteObject(INTDESTHBMGhdc);
+                        g.Dispose();
+                        System.GC.Collect();
+
+
+                        return newbitmap;
                     }
-
-                    // A failed load returns null. Callers must check for it.
-                    if (istrue == false) { newbitmap = null; }
-                    PlatformInvokeGDI32.DeleteObject(INTResHBitmap);
-                    g.ReleaseHdc(INTDESTHBMGhdc);
-                    PlatformInvokeGDI32.DeleteObject(INTDESTHBMGhdc);
-                    g.Dispose();
-                    System.GC.Collect();
-
-
-                    System.Threading.Monitor.Exit(countLock2);
-                    return newbitmap;
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(countLock2);
+                    }
                 }
                 else
                 {                    
 
                     System.Threading.Monitor.Enter(countLock_JPG);
-                    Int32 rrrr123 = GetOrientationFromExif(strCurrentFullNameOfFile);
-                    Bitmap newbitmap = new Bitmap(1, 1);
-                    Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
-                    IntPtr INTDESTHBMGhdc = g.GetHdc();
-                    System.IntPtr INTResHBitmap = IntPtr.Zero; bool istrue = false;
-                    // istrue is set here as soon as the native call returns, even with a zero
-                    // handle. Only an exception from the decoder clears it at this point.
-                    try { INTResHBitmap = GetHbitmapOfFile(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType)); istrue = true; } catch { istrue = false; }
-
-
-                    if (INTResHBitmap.ToInt64() != (Int64)(0))
+                    try
                     {
-                        try
+                        Int32 rrrr123 = GetOrientationFromExif(strCurrentFullNameOfFile);
+                        Bitmap newbitmap = new Bitmap(1, 1);
+                        Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
+                        IntPtr INTDESTHBMGhdc = g.GetHdc();
+                        System.IntPtr INTResHBitmap = IntPtr.Zero; bool istrue = false;
+                        // istrue is set here as soon as the native call returns, even with a zero
+                        // handle. Only an exception from the decoder clears it at this point.
+                        try { INTResHBitmap = GetHbitmapOfFile(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType)); istrue = true; } catch { istrue = false; }
+
+
+                        if (INTResHBitmap.ToInt64() != (Int64)(0))
                         {
-                            newbitmap = Image.FromHbitmap(INTResHBitmap);
-                            istrue = true;
+                            try
+                            {
+                                newbitmap = Image.FromHbitmap(INTResHBitmap);
+                                istrue = true;
+                            }
+                            catch { istrue = false; }
                         }
-                        catch { istrue = false; }
-                    }
 
 
-                    if ((rrrr123 == 0) || (rrrr123 == 1))
-                    {
-
-                    }
-                    else
-                    {
-                        if (rrrr123 == 3)
+                        if ((rrrr123 == 0) || (rrrr123 == 1))
                         {
-                            newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
                         }
                         else
                         {
-                            if (rrrr123 == 6)
+                            if (rrrr123 == 3)
                             {
-                                newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             }
                             else
                             {
-                                if (rrrr123 == 8)
+                                if (rrrr123 == 6)
                                 {
-                                    newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                }
+                                else
+                                {
+                                    if (rrrr123 == 8)
+                                    {
+                                        newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    }
                                 }
                             }
                         }
-                    }
 
-                    if (istrue == false) { newbitmap = null; }
+                        if (istrue == false) { newbitmap = null; }
 
-                    if (newbitmap != null)
-                    {
-                        // A width of 1 is treated as a failed load. This catches the case where
-                        // the decoder call at 767 returned without throwing but gave a zero
-                        // handle: istrue is still true and newbitmap is still the 1×1 bitmap. It
-                        // also rejects a real image that is one pixel wide.
-                        if (newbitmap.Width == 1)
+                        if (newbitmap != null)
                         {
-                            newbitmap.Dispose();
-                            newbitmap = null;
-                            istrue = false;
+                            // A width of 1 is treated as a failed load. This catches the case where
+                            // the decoder call at 767 returned without throwing but gave a zero
+                            // handle: istrue is still true and newbitmap is still the 1×1 bitmap. It
+                            // also rejects a real image that is one pixel wide.
+                            if (newbitmap.Width == 1)
+                            {
+                                newbitmap.Dispose();
+                                newbitmap = null;
+                                istrue = false;
+                            }
                         }
+
+                        PlatformInvokeGDI32.DeleteObject(INTResHBitmap);
+                        g.ReleaseHdc(INTDESTHBMGhdc);
+                        PlatformInvokeGDI32.DeleteObject(INTDESTHBMGhdc);
+                        g.Dispose();
+                        System.GC.Collect();
+
+                        return newbitmap;
                     }
-
-                    PlatformInvokeGDI32.DeleteObject(INTResHBitmap);
-                    g.ReleaseHdc(INTDESTHBMGhdc);
-                    PlatformInvokeGDI32.DeleteObject(INTDESTHBMGhdc);
-                    g.Dispose();
-                    System.GC.Collect();
-
-                    System.Threading.Monitor.Exit(countLock_JPG);
-                    return newbitmap;
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(countLock_JPG);
+                    }
                 }
             }
 
@@ -975,59 +988,65 @@ namespace ralmeria
                 if (CXIMAGE_FORMATS_ == ENUM_CXIMAGE_FORMATS.CXIMAGE_FORMAT_RAW)
                 {
                     System.Threading.Monitor.Enter(countLock2);
-                    Int32 oo1 = GetOrientationFromExif(strCurrentFullNameOfFile);
-                    Bitmap newbitmap = new Bitmap(1, 1);
-                    Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
-                    IntPtr INTDESTHBMGhdc = g.GetHdc();
-                    System.IntPtr INTResHBitmap = GetHbitmapOfFile2(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType));
-                    bool istrue = false;
-                    if (INTResHBitmap.ToInt64() != (Int64)(0))
+                    try
                     {
-                        try
+                        Int32 oo1 = GetOrientationFromExif(strCurrentFullNameOfFile);
+                        Bitmap newbitmap = new Bitmap(1, 1);
+                        Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
+                        IntPtr INTDESTHBMGhdc = g.GetHdc();
+                        System.IntPtr INTResHBitmap = GetHbitmapOfFile2(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType));
+                        bool istrue = false;
+                        if (INTResHBitmap.ToInt64() != (Int64)(0))
                         {
-                            newbitmap = Image.FromHbitmap(INTResHBitmap);
-                            istrue = true;
+                            try
+                            {
+                                newbitmap = Image.FromHbitmap(INTResHBitmap);
+                                istrue = true;
+                            }
+                            catch { istrue = false; }
                         }
-                        catch { istrue = false; }
-                    }
 
 
-                    if ((oo1 == 0) || (oo1 == 1))
-                    {
-
-                    }
-                    else
-                    {
-                        if (oo1 == 3)
+                        if ((oo1 == 0) || (oo1 == 1))
                         {
-                            newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
+
                         }
                         else
                         {
-                            if (oo1 == 6)
+                            if (oo1 == 3)
                             {
-                                newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             }
                             else
                             {
-                                if (oo1 == 8)
+                                if (oo1 == 6)
                                 {
-                                    newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                }
+                                else
+                                {
+                                    if (oo1 == 8)
+                                    {
+                                        newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                                    }
                                 }
                             }
                         }
+
+                        if (istrue == false) { newbitmap = null; }
+                        PlatformInvokeGDI32.DeleteObject(INTResHBitmap);
+                        g.ReleaseHdc(INTDESTHBMGhdc);
+                        PlatformInvokeGDI32.DeleteObject(INTDESTHBMGhdc);
+                        g.Dispose();
+                        System.GC.Collect();
+
+
+                        return newbitmap;
                     }
-
-                    if (istrue == false) { newbitmap = null; }
-                    PlatformInvokeGDI32.DeleteObject(INTResHBitmap);
-                    g.ReleaseHdc(INTDESTHBMGhdc);
-                    PlatformInvokeGDI32.DeleteObject(INTDESTHBMGhdc);
-                    g.Dispose();
-                    System.GC.Collect();
-
-
-                    System.Threading.Monitor.Exit(countLock2);
-                    return newbitmap;
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(countLock2);
+                    }
                 }
                 else
                 {

@@ -251,6 +251,7 @@ namespace ralmeria
 			GetValuesFromControlsAndRefreshLabels();
 			bool_is_MakingSaved = true;
 			boolMainMethodRunning_save = true;
+			bool_firstStart_MainMethod = true;
 			DisableOrEnableElements(false);
 			thread_mainCreation = new Thread(methodCreationOfTiltShiftPhoto_Save);
 			thread_mainCreation.IsBackground = true;

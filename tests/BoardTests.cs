@@ -58,5 +58,20 @@ namespace ralmeria.Tests
 				Assert.Equal(form.new_ImageWidth * (r.Width / 4) / r.Width, form.X1, 6);
 			}
 		}
+
+		[Fact]
+		public void SyncedFrontBlurFollowsTheBackSliders()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+				((CheckBox)typeof(MainForm).GetField("checkBox_syncBfAndFf", hidden).GetValue(form)).Checked = true;
+				((MB.Controls.ColorSlider)typeof(MainForm).GetField("colorSlider_strong", hidden).GetValue(form)).Value = 700;
+				((MB.Controls.ColorSlider)typeof(MainForm).GetField("colorSlider_graph", hidden).GetValue(form)).Value = 9;
+				Assert.Equal(0.7, form.value2_strong_front, 6);
+				Assert.Equal(9, form.current_speed_front);
+				Assert.Equal(form.arrayb, form.arrayb_2);
+			}
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace ralmeria.Tests
@@ -75,6 +76,25 @@ namespace ralmeria.Tests
 				}
 				Assert.Same(before, form.MainImage_large);
 				Assert.Equal("welcome.jpg", form.strImageName);
+			}
+		}
+
+		[Fact]
+		public void AnUnreadableOrientationLeavesTheLoaderFree()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				string path = MakeJpeg(Path.GetTempPath(), "ralmeria-orient-text.jpg", 40, 30, 'x');
+				byte[] jpeg = File.ReadAllBytes(path);
+				jpeg[24] = 2; // the Orientation tag holds the text "x"
+				jpeg[26] = 2;
+				File.WriteAllBytes(path, jpeg);
+				Assert.ThrowsAny<System.Exception>(() => form.GetImageFromFileName(path, ".jpg"));
+				string good = MakeJpeg(Path.GetTempPath(), "ralmeria-after.jpg", 40, 30);
+				Thread second = new Thread(() => form.GetImageFromFileName(good, ".jpg"));
+				second.IsBackground = true;
+				second.Start();
+				Assert.True(second.Join(10000));
 			}
 		}
 	}

@@ -119,5 +119,20 @@ namespace ralmeria.Tests
 				Assert.True(vivid.R > 150 && vivid.G < 100);
 			}
 		}
+
+		[Fact]
+		public void APreviewThatEndsBeforeTheTimerTicksStillEnds()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+				MethodInfo tick = typeof(MainForm).GetMethod("timer4_progressbar_Tick", hidden);
+				tick.Invoke(form, new object[] { null, EventArgs.Empty });
+				typeof(MainForm).GetMethod("button10_Click", hidden).Invoke(form, new object[] { null, EventArgs.Empty });
+				((Thread)typeof(MainForm).GetField("thread_mainCreation", hidden).GetValue(form)).Join();
+				tick.Invoke(form, new object[] { null, EventArgs.Empty });
+				Assert.True(((System.Windows.Forms.Button)typeof(MainForm).GetField("button_applyPreview", hidden).GetValue(form)).Enabled);
+			}
+		}
 	}
 }

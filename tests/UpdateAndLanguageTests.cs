@@ -79,5 +79,19 @@ namespace ralmeria.Tests
 			using (MainForm form = new MainForm())
 				Assert.Equal("File", form.GS("mm1File"));
 		}
+
+		[Fact]
+		public void AFolderScanGoesIntoSubfoldersOnlyWhenAsked()
+		{
+			using (MainForm form = TestEnv.NewMainForm())
+			{
+				string folder = System.IO.Path.Combine(TestEnv.NewHome(), "packs");
+				System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folder, "sub"));
+				System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "a.xml"), "");
+				System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "sub", "b.XML"), "");
+				Assert.Single(form.GetAllFilesFromFolder(folder, new string[] { ".xml" }, false));
+				Assert.Equal(2, form.GetAllFilesFromFolder(folder, new string[] { ".xml" }, true).Count);
+			}
+		}
 	}
 }
