@@ -506,7 +506,9 @@ namespace ralmeria
 				if (newwidth < 1) newwidth = 1;
 				if (newheight < 1) newheight = 1;
 
+				thumbnailimage.Dispose();
 				thumbnailimage = new Bitmap(newwidth, newheight);
+				thumbnailimage.Dispose();
 
 
 
@@ -560,7 +562,9 @@ namespace ralmeria
 				if (newwidth < 1) newwidth = 1;
 				if (newheight < 1) newheight = 1;
 
+				thumbnailimage.Dispose();
 				thumbnailimage = new Bitmap(newwidth, newheight);
+				thumbnailimage.Dispose();
 
 				thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
 				

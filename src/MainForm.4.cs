@@ -689,6 +689,7 @@ namespace ralmeria
                 intOutputJPEGQuality = f.colorSlider2.Value;
                 SaveIniParams();
             }
+            f.Dispose();
         }
 
         private void tableLayoutPanel19_Paint(object sender, PaintEventArgs e)

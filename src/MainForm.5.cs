@@ -1055,11 +1055,10 @@ namespace ralmeria
                     Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
                     IntPtr INTDESTHBMGhdc = g.GetHdc();
                     System.IntPtr INTResHBitmap = IntPtr.Zero; bool istrue = false;
-                    try { INTResHBitmap = GetHbitmapOfFile2(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType)); istrue = true; } catch { istrue = false; }
+                    try { INTResHBitmap = GetHbitmapOfFile2(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType)); } catch { istrue = false; }
 
 
-                    // This branch has no width-1 check. A zero handle after a non-throwing call at
-                    // 937 returns the 1×1 bitmap instead of null.
+                    // istrue is set only by a decoded bitmap, so a zero handle returns null.
                     if (INTResHBitmap.ToInt64() != (Int64)(0))
                     {
                         try

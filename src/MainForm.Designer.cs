@@ -9,7 +9,7 @@ public partial class MainForm : System.Windows.Forms.Form
 {
 	public System.Drawing.Bitmap GetImageByLanguageAndName(string strNameOfImage)
 	{
-		System.Drawing.Bitmap bmp = new Bitmap(1, 1);
+		System.Drawing.Bitmap bmp = null;
 		string strImagesPostfix = GS("ImagesPostfix");
 		if ((strImagesPostfix.Length > 0) & (strImagesPostfix != "en"))
 		{

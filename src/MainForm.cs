@@ -686,6 +686,7 @@ namespace ralmeria
 		public string GetStringFromURL(string strUrl)
 		{
 			string str= "";
+			HttpWebResponse webResp = null;
         
 			try
 			{  
@@ -693,7 +694,7 @@ namespace ralmeria
 				byte[] arr = new byte[8192];
 				HttpWebRequest webReq = (HttpWebRequest)HttpWebRequest.Create(strUrl);
 				
-				HttpWebResponse webResp = (HttpWebResponse)webReq.GetResponse();
+				webResp = (HttpWebResponse)webReq.GetResponse();
 
 				// When the server redirects, the final URI differs from the requested one, and an
 				// empty string is returned instead of the redirected page. The comparison is
@@ -732,6 +733,11 @@ namespace ralmeria
 			catch 
 			{
 				
+			}
+			finally
+			{
+				// A read that throws skips the Close above; the response is closed here then.
+				if (webResp != null) webResp.Close();
 			}
 			// The result is empty both after a redirect and after any exception, so callers cannot
 			// tell a failure from an empty body.
@@ -868,11 +874,12 @@ namespace ralmeria
 				{
 					// Any exception from the constructor counts as a failure and lowers the scale,
 					// not only OutOfMemoryException. GDI+ also reports an oversized bitmap as
-					// ArgumentException.
+					// ArgumentException. When even scale 1 fails, the exception is passed on.
 					boolIsTheFirstTime=true;
 					//OutOfMemoryException
 					//we must decrease q!
 					tempq--;
+					if (tempq < 1) throw;
 				}
 
 			}

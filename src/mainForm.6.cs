@@ -426,17 +426,16 @@ namespace ralmeria
 							SumDivInt = 1;
 						}
 						Color pixel_tmp=new Color();
-						// SumDivInt only picks the branch; the division uses the float SumDiv. At
-						// an edge only the in-bounds taps are summed, so with the normalized 3x3
-						// example a corner pixel gets 0.095+0.049+0.049+0.025 = 0.218. That
-						// truncates to 0, is raised to 1, and the weighted sum is divided by
-						// 0.218, which keeps edge pixels as bright as the interior.
+						// The weighted sums are divided by SumDivInt, the truncated weight sum
+						// raised to 1 when it is 0. So a kernel whose weights sum to 0, such as
+						// the laplace example, keeps its sums as they are, and a normalized
+						// kernel, whose sum truncates to 0 or 1, is divided by 1.
 						if ( SumDivInt > 0 )
 						{
 							// Offset is added after normalizing and before clamping, so it shifts
 							// the final 0..255 value and not the weighted sum. The alpha channel
 							// is dropped, and the result is opaque.
-							R = ( ( int ) ( SumR / SumDiv ) ) + this.Offset;
+							R = ( ( int ) ( SumR / SumDivInt ) ) + this.Offset;
 							if ( R < 0 )
 							{
 								R = 0;
@@ -446,7 +445,7 @@ namespace ralmeria
 								R = 255;
 							}
 							
-							G = ( ( int ) ( SumG / SumDiv ) ) + this.Offset;
+							G = ( ( int ) ( SumG / SumDivInt ) ) + this.Offset;
 							if ( G < 0 )
 							{
 								G = 0;
@@ -456,7 +455,7 @@ namespace ralmeria
 								G = 255;
 							}
 							
-							B = ( ( int ) ( SumB / SumDiv ) ) + this.Offset;
+							B = ( ( int ) ( SumB / SumDivInt ) ) + this.Offset;
 							if ( B < 0 )
 							{
 								B = 0;
@@ -739,8 +738,10 @@ namespace ralmeria
 											_SP = subKey.GetValue("SP","").ToString();
 										}
 										_INST = subKey.GetValue("Install", "").ToString();
+										subKey.Close();
 									}
 								}
+								versionKey.Close();
 								
 							}
 						}
