@@ -100,7 +100,7 @@ namespace ralmeria
         }
         /// <summary>
         /// The input is treated as seconds since 1970-01-01 00:00. The DateTime has Kind
-        /// Unspecified, so ToLocalTime at 100 treats it as UTC. For example, 86400 becomes
+        /// Unspecified, so ToLocalTime treats it as UTC. For example, 86400 becomes
         /// 1970-01-02 00:00 UTC before conversion to local time.
         /// </summary>
         public DateTime GetDateTimeAfterFeaturedConversionFromFileTime(Int64 filetime)
@@ -108,18 +108,7 @@ namespace ralmeria
             DateTime NewDateTime = new DateTime(1970, 1, 1, 0, 0, 0);
             NewDateTime = NewDateTime.AddSeconds(filetime);
 
-            System.TimeZone localZone = System.TimeZone.CurrentTimeZone;
-            DateTime currentDT = DateTime.Now;
-
-            // The daylight-saving test uses today's date and this year's rule, not the converted
-            // moment. The same input can give a result one Delta apart depending on when it is
-            // run.
-            if (currentDT > localZone.GetDaylightChanges(currentDT.Year).Start &
-            currentDT < localZone.GetDaylightChanges(currentDT.Year).End)
-            {
-                NewDateTime -= localZone.GetDaylightChanges(currentDT.Year).Delta;
-            }
-
+            // ToLocalTime applies the daylight saving of the converted moment itself.
             DateTime datetimeNEWdatetime = NewDateTime.ToLocalTime();
             return datetimeNEWdatetime;
         }
