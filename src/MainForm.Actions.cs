@@ -291,7 +291,7 @@ namespace ralmeria
 				else
 				{
 					EncoderParameters parameters = new EncoderParameters(1);
-					parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)intOutputJPEGQuality);
+					parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, intOutputJPEGQuality);
 					img.Save(fileName, GetEncoder(ImageFormat.Jpeg), parameters);
 				}
 				img.Dispose();

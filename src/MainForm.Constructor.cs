@@ -1063,7 +1063,7 @@ namespace ralmeria
 
                 string ssc = "";
                 // Example: 37 of 150 lines gives 100 * 37 / 150 = 24.666..., shown as "24.67%".
-                double dobl = 100 * ((double)int_CurrentLine / (double)int_CurrentAllLines);
+                double dobl = 100 * (int_CurrentLine / (double)int_CurrentAllLines);
 
 
                 // Index 00 is argument 0 and "00.00" pads to two integer digits, so 5.2 becomes

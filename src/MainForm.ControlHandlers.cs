@@ -95,8 +95,8 @@ namespace ralmeria
             if ( (imgWorkedImage != null) && (flag_controlsrecurent == true) ) {
                 label_angle.Text = GS("Angle") + ": " + colorSlider_grad.Value.ToString() + "°";
 
-                current_speed_front = (int)colorSlider_graph_front.Value;
-                current_speed = (int)colorSlider_graph.Value;
+                current_speed_front = colorSlider_graph_front.Value;
+                current_speed = colorSlider_graph.Value;
 
                 // When flag_controls is true, the sliders are the source and the stored values
                 // follow them. Otherwise the stored values are pushed back into the sliders.
@@ -119,8 +119,8 @@ namespace ralmeria
                 // Center position as a percentage of the working image size. Example: Y1 = 300
                 // with new_ImageHeight = 600 gives 50. A zero height gives Infinity or NaN rather
                 // than an exception, because the division is in double.
-                center_in_percents_y = 100 * (double)Y1 / new_ImageHeight;  //in percents
-                center_in_percents_x = 100 * (double)X1 / new_ImageWidth;  //in percents
+                center_in_percents_y = 100 * Y1 / new_ImageHeight;  //in percents
+                center_in_percents_x = 100 * X1 / new_ImageWidth;  //in percents
                 // Slider units are tenths of a percent, turned into a fraction. Example: 250 / 10
                 // / 100 = 0.25.
                 value2_strong = (colorSlider_strong.Value / 10.0) / 100.0;
@@ -620,12 +620,12 @@ namespace ralmeria
         {
             flag_1 = false;
 
-            contrast = (int)colorSlider_contrast.Value;
-            brightness = (int)colorSlider_brightness.Value;
-            saturation = (int)colorSlider_saturation.Value;
+            contrast = colorSlider_contrast.Value;
+            brightness = colorSlider_brightness.Value;
+            saturation = colorSlider_saturation.Value;
 
-            int_boostStrength = (int)colorSlider_bokehBoostStrength.Value;
-            int_boostDiapazon = (int)colorSlider_bokehBoostDiapazon.Value;
+            int_boostStrength = colorSlider_bokehBoostStrength.Value;
+            int_boostDiapazon = colorSlider_bokehBoostDiapazon.Value;
 
             label_boostDiapazon.Text = GS("label_boostDiapazon");
             label_boostStrength.Text = GS("label_boostStrength");

@@ -631,7 +631,7 @@ namespace ralmeria
 					gr2.DrawImage(GetBokehBitmap(maskIndex),deltax,deltay,floatradius*2,floatradius*2);
 					gr2.Dispose();
 
-					bmp8=(Bitmap) MainForm.Instance.GetResizedImageFromEnotherImage(bmp8,(int)(size/2),(int)(size/2),6);
+					bmp8=(Bitmap) MainForm.Instance.GetResizedImageFromEnotherImage(bmp8, size / 2, size / 2, 6);
 
 				}
 

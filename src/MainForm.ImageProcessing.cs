@@ -23,7 +23,7 @@ namespace ralmeria
             Rectangle ClonedRect = new System.Drawing.Rectangle(0, 0, imgWorkedImage.Width, imgWorkedImage.Height);
             // A 32bpp premultiplied copy is made, so the Dispose at 43 never touches
             // imgWorkedImage.
-            Image imgNew_ = (Image)((System.Drawing.Bitmap)(imgWorkedImage)).Clone(ClonedRect, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
+            Image imgNew_ = ((System.Drawing.Bitmap)(imgWorkedImage)).Clone(ClonedRect, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
             if (brightness != 0 || contrast != 0)
             {
                 // This step reads imgWorkedImage, not the copy from 23. Saturation at 30 must
@@ -549,7 +549,7 @@ namespace ralmeria
                 IntPtr INTDESTHBMGhdc = g.GetHdc();
                 System.IntPtr INTResHBitmap = GetUnsharpMaskImageFromEnother(INTHBitmap1, radius, amount, threshold);
                 bool istrue = false;
-                if (INTResHBitmap.ToInt64() != (Int64)(0))
+                if (INTResHBitmap.ToInt64() != 0)
                 {
                     try
                     {
@@ -586,7 +586,7 @@ namespace ralmeria
             if (inImage != null)
             {
                 Rectangle ClonedRect = new System.Drawing.Rectangle(0, 0, inImage.Width, inImage.Height);
-                Image newImage = (Image)((System.Drawing.Bitmap)(inImage)).Clone(ClonedRect, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
+                Image newImage = ((System.Drawing.Bitmap)(inImage)).Clone(ClonedRect, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
                 EasyDigitalPhotoEditor.EffectFactories.BrightnessFilterFactory BrightnessFilterFactory_ = new EasyDigitalPhotoEditor.EffectFactories.BrightnessFilterFactory(brightness);
                 EasyDigitalPhotoEditor.EffectFactories.ContrastFilterFactory ContrastFilterFactory_ = new EasyDigitalPhotoEditor.EffectFactories.ContrastFilterFactory(contrast);
                 if (brightness != 0) 
@@ -619,7 +619,7 @@ namespace ralmeria
                 IntPtr INTDESTHBMGhdc = g.GetHdc();
                 System.IntPtr INTResHBitmap = GetSaturateImageFromEnother(INTHBitmap1, saturate, type);
                 bool istrue = false;
-                if (INTResHBitmap.ToInt64() != (Int64)(0))
+                if (INTResHBitmap.ToInt64() != 0)
                 {
                     try
                     {
@@ -655,7 +655,7 @@ namespace ralmeria
                 IntPtr INTDESTHBMGhdc = g.GetHdc();
                 System.IntPtr INTResHBitmap = GetCroppedHbitmapFromEnotherImage(INTDESTHBMGhdc, INTHBitmap1, left, top, right, bottom);
                 bool istrue = false;
-                if (INTResHBitmap.ToInt64() != (Int64)(0))
+                if (INTResHBitmap.ToInt64() != 0)
                 {
                     try
                     {
@@ -704,7 +704,7 @@ namespace ralmeria
             IntPtr INTDESTHBMGhdc = g.GetHdc();
             System.IntPtr INTResHBitmap = GetResizedHbitmapOfImage(INTDESTHBMGhdc, INTHBitmap1, intX, intY, type);
             bool istrue = false;
-            if (INTResHBitmap.ToInt64() != (Int64)(0))
+            if (INTResHBitmap.ToInt64() != 0)
             {
                 try
                 {
@@ -739,7 +739,7 @@ namespace ralmeria
                 IntPtr INTDESTHBMGhdc = g.GetHdc();
                 System.IntPtr INTResHBitmap = GetFinalTiltShiftedImage(INTDESTHBMGhdc, INTHBitmap1, intX, intY, type, rr1_, rr2_, rr3_);
                 bool istrue = false;
-                if (INTResHBitmap.ToInt64() != (Int64)(0))
+                if (INTResHBitmap.ToInt64() != 0)
                 {
                     try
                     {
@@ -785,7 +785,7 @@ namespace ralmeria
                         IntPtr INTDESTHBMGhdc = g.GetHdc();
                         System.IntPtr INTResHBitmap = GetHbitmapOfFile(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType));
                         bool istrue = false;
-                        if (INTResHBitmap.ToInt64() != (Int64)(0))
+                        if (INTResHBitmap.ToInt64() != 0)
                         {
                             try
                             {
@@ -857,7 +857,7 @@ namespace ralmeria
                         try { INTResHBitmap = GetHbitmapOfFile(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType)); istrue = true; } catch { istrue = false; }
 
 
-                        if (INTResHBitmap.ToInt64() != (Int64)(0))
+                        if (INTResHBitmap.ToInt64() != 0)
                         {
                             try
                             {
@@ -944,7 +944,7 @@ namespace ralmeria
                 System.IntPtr INTResHBitmap = GetAdaptationHbitmapOfImage(INTDESTHBMGhdc, INTHBitmap1, koeff, rotation, Name1);
 
                 bool istrue = false;
-                if (INTResHBitmap.ToInt64() != (Int64)(0))
+                if (INTResHBitmap.ToInt64() != 0)
                 {
                     try
                     {
@@ -985,7 +985,7 @@ namespace ralmeria
                         IntPtr INTDESTHBMGhdc = g.GetHdc();
                         System.IntPtr INTResHBitmap = GetHbitmapOfFile2(INTDESTHBMGhdc, strCurrentFullNameOfFile, GetFileTypeByExtension(strExtType));
                         bool istrue = false;
-                        if (INTResHBitmap.ToInt64() != (Int64)(0))
+                        if (INTResHBitmap.ToInt64() != 0)
                         {
                             try
                             {
@@ -1048,7 +1048,7 @@ namespace ralmeria
 
 
                     // istrue is set only by a decoded bitmap, so a zero handle returns null.
-                    if (INTResHBitmap.ToInt64() != (Int64)(0))
+                    if (INTResHBitmap.ToInt64() != 0)
                     {
                         try
                         {

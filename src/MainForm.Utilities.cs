@@ -479,8 +479,8 @@ namespace ralmeria
 
 				Image thumbnailimage = new Bitmap(1, 1);
 
-				int w1 = (int)intBoxedFittedSize_x;
-				int h1 = (int)intBoxedFittedSize_y;
+				int w1 = intBoxedFittedSize_x;
+				int h1 = intBoxedFittedSize_y;
 
 				int w2 = inimage.Width;
 				int h2 = inimage.Height;
@@ -491,12 +491,12 @@ namespace ralmeria
 				// Fits the image inside the box and keeps its aspect ratio. For 4000x3000 into
 				// 800x800 the ratios are 0.2 and 0.267, the smaller wins, and the result is
 				// 800x600. A ratio above 1 enlarges the image.
-				double w_ratio = (double)boxedWidth / (double)w2;
-				double h_ratio = (double)boxedHeight / (double)h2;
+				double w_ratio = boxedWidth / (double)w2;
+				double h_ratio = boxedHeight / (double)h2;
 				double ratio = w_ratio <= h_ratio ? w_ratio : h_ratio;
 
-				w2 = (int)((double)w2 * ratio);
-				h2 = (int)((double)h2 * ratio);
+				w2 = (int)(w2 * ratio);
+				h2 = (int)(h2 * ratio);
 
 				newwidth = w2;
 				newheight = h2;
@@ -540,8 +540,8 @@ namespace ralmeria
 
 				Image thumbnailimage = new Bitmap(1, 1);
 
-				int w1 = (int)intBoxedFittedSize_x;
-				int h1 = (int)intBoxedFittedSize_y;
+				int w1 = intBoxedFittedSize_x;
+				int h1 = intBoxedFittedSize_y;
 
 				int w2 = inimage.Width;
 				int h2 = inimage.Height;
@@ -549,12 +549,12 @@ namespace ralmeria
 				int boxedWidth = w1;
 				int boxedHeight = h1;
 
-				double w_ratio = (double)boxedWidth / (double)w2;
-				double h_ratio = (double)boxedHeight / (double)h2;
+				double w_ratio = boxedWidth / (double)w2;
+				double h_ratio = boxedHeight / (double)h2;
 				double ratio = w_ratio <= h_ratio ? w_ratio : h_ratio;
 
-				w2 = (int)((double)w2 * ratio);
-				h2 = (int)((double)h2 * ratio);
+				w2 = (int)(w2 * ratio);
+				h2 = (int)(h2 * ratio);
 
 				newwidth = w2;
 				newheight = h2;
@@ -638,7 +638,7 @@ namespace ralmeria
 				if (ssss.Exists)
 				{
 					size = ssss.Length;
-					str1 = ConvertDoubleToKbMbGbFormat((double)size);
+					str1 = ConvertDoubleToKbMbGbFormat(size);
 				}
 			}
 
@@ -693,7 +693,7 @@ namespace ralmeria
 			if (new_ImageWidth > 0)
 			{
 
-				double dir0 = (double)Instance.current_grad;
+				double dir0 = Instance.current_grad;
 				double dir90 = dir0 + 90;
 
 				double dir180 = dir0 + 180;
@@ -755,10 +755,10 @@ namespace ralmeria
 		public void collect_center_in_percents()
 		{
 
-			// The cast to double avoids integer division. X1 = 450 in an image 900 wide gives 50.
+			// X1 = 450 in an image 900 wide gives 50.
 			// A zero size gives Infinity or NaN, not an exception.
-			center_in_percents_y = 100d * ((double)Y1 / (double)new_ImageHeight);
-			center_in_percents_x = 100d * ((double)X1 / (double)new_ImageWidth);
+			center_in_percents_y = 100d * (Y1 / new_ImageHeight);
+			center_in_percents_x = 100d * (X1 / new_ImageWidth);
 		}
 
 		// this function is used to initialize Images and sliders when a new image is loaded

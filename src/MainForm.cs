@@ -854,7 +854,7 @@ namespace ralmeria
 					// Backs off by a tenth of the scale that just fit, rounded down by integer
 					// division. With q = 20, if 20 fails and 19 fits, the result is 19 - 1 = 18.
 					// Below 10 the tenth is 0, so a scale of 7 stays 7.
-					int tempq2 = tempq - (int)(tempq/10);
+					int tempq2 = tempq - tempq / 10;
 
 					// The probe bitmap is freed before the smaller one is made, so the two never
 					// hold memory at the same time.

@@ -148,8 +148,8 @@ namespace ralmeria
 		{
 			MainForm f = MainForm.Instance;
 			if (f == null || f.new_ImageWidth <= 0 || DestRect2.Width <= 0) return;
-			f.X1 = Math.Max(0, Math.Min(f.new_ImageWidth, (e.X - DestRect2.X) * (double)f.new_ImageWidth / DestRect2.Width));
-			f.Y1 = Math.Max(0, Math.Min(f.new_ImageHeight, (e.Y - DestRect2.Y) * (double)f.new_ImageHeight / DestRect2.Height));
+			f.X1 = Math.Max(0, Math.Min(f.new_ImageWidth, (e.X - DestRect2.X) * f.new_ImageWidth / DestRect2.Width));
+			f.Y1 = Math.Max(0, Math.Min(f.new_ImageHeight, (e.Y - DestRect2.Y) * f.new_ImageHeight / DestRect2.Height));
 			f.collect_center_in_percents();
 			f.redraw2();
 		}
