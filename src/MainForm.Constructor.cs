@@ -1061,17 +1061,16 @@ namespace ralmeria
 
 
 
-                string ssc = "";
                 // Example: 37 of 150 lines gives 100 * 37 / 150 = 24.666..., shown as "24.67%".
-                double dobl = 100 * (int_CurrentLine / (double)int_CurrentAllLines);
+                double percent = 100 * (int_CurrentLine / (double)int_CurrentAllLines);
 
 
                 // Index 00 is argument 0 and "00.00" pads to two integer digits, so 5.2 becomes
                 // "05.20". 100 stays "100.00".
-                ssc = String.Format("{00:00.00}", dobl) + "%";
+                string percentText = String.Format("{00:00.00}", percent) + "%";
 
-                MainForm.Instance.SetToolStripStatusLabelText(toolStripStatusLabel_percent, ssc);
-                MainForm.Instance.SetLabelText(label4, ssc);
+                MainForm.Instance.SetToolStripStatusLabelText(toolStripStatusLabel_percent, percentText);
+                MainForm.Instance.SetLabelText(label4, percentText);
             }
             #endregion
         }
@@ -1309,16 +1308,16 @@ namespace ralmeria
                 buildversion.Substring(id_of_data_buildnumber + 1,
                 buildversion.Length - id_of_data_buildnumber - 1);
 
-            int abc = 0;
+            int buildId = 0;
             try
             {
-                abc = int.Parse(strSuffix);
+                buildId = int.Parse(strSuffix);
             }
             catch
             {
             }
 
-            return abc;
+            return buildId;
         }
 
 

@@ -19,14 +19,14 @@ namespace ralmeria
             progressbarCreation_max = 1;
             progressbarCreation_current = 0;
             //main method Creation of Tilt Shift Effect                                  
-            MainForm.Filter filter1_ = this.makeFilterfromMask((GetBitmapCircleMask(1f)));
+            MainForm.Filter filter1_ = this.makeFilterfromMask(GetBitmapCircleMask(1f));
             Rectangle ClonedRect = new System.Drawing.Rectangle(0, 0, imgWorkedImage.Width, imgWorkedImage.Height);
-            // A 32bpp premultiplied copy is made, so the Dispose at 43 never touches
+            // A 32bpp premultiplied copy is made, so the Dispose below never touches
             // imgWorkedImage.
-            Image imgNew_ = ((System.Drawing.Bitmap)(imgWorkedImage)).Clone(ClonedRect, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
+            Image imgNew_ = ((System.Drawing.Bitmap)imgWorkedImage).Clone(ClonedRect, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
             if (brightness != 0 || contrast != 0)
             {
-                // This step reads imgWorkedImage, not the copy from 23. Saturation at 30 must
+                // This step reads imgWorkedImage, not the copy above. Saturation below must
                 // therefore stay after it, so that it works on the adjusted image.
                 imgNew_ = Instance.GetDarkerImageFromEnotherImage(imgWorkedImage, brightness, contrast);
             }
@@ -39,10 +39,7 @@ namespace ralmeria
             // previous value.
             if (arrayb.Length > 0)
             {
-                double dbl_ctr_x = center_in_percents_x;
-                double dbl_ctr_y = center_in_percents_y;
-                double dbl_percent_w = percent_of_zero_focuse_length;
-                imgWorkedImage_withtiltshift = filter1_.ApplyFilter(dbl_ctr_x, dbl_ctr_y, dbl_percent_w, (System.Drawing.Bitmap)imgNew_, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
+                imgWorkedImage_withtiltshift = filter1_.ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focuse_length, (System.Drawing.Bitmap)imgNew_, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
 
                 tiltShiftIsCreated = true;
             }
@@ -58,10 +55,7 @@ namespace ralmeria
         //=========================================================================
         public string GetFullPathToMyPicturesFolder()
         {
-            // Returns the per-user application data folder of Windows Forms, not a pictures
-            // folder.
-            string STR = Application.UserAppDataPath;
-            return STR;
+            return Application.UserAppDataPath;
         }
         //============================================
         public Int32 IsRegisteredFunction_()
@@ -221,7 +215,7 @@ namespace ralmeria
         /// <summary>
         /// Fills ShutterSpeedStrings with shutter times in seconds and their display names. The
         /// list is not sorted: 1/10000 down to 1/100000 come first, then 1/8000 up to 60 s. Lookup
-        /// at 482 scans every entry, so order only matters for ties.
+        /// in GetStringOfZoom1 scans every entry, so order only matters for ties.
         /// </summary>
         private void InitZoomValueStrings1()
         {
@@ -542,7 +536,7 @@ namespace ralmeria
             {
                 Bitmap bitmap1_ = (Bitmap)inImage;
                 // GetHbitmap creates a separate GDI bitmap. It must be freed with DeleteObject, as
-                // done at 525.
+                // done below.
                 System.IntPtr INTHBitmap1 = bitmap1_.GetHbitmap();
                 Bitmap newbitmap = new Bitmap(1, 1);
                 Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
@@ -553,8 +547,8 @@ namespace ralmeria
                 {
                     try
                     {
-                        // FromHbitmap copies the pixels, so the native result can be deleted at
-                        // 524 while the returned Bitmap stays valid.
+                        // FromHbitmap copies the pixels, so the native result can be deleted
+                        // below while the returned Bitmap stays valid.
                         newbitmap = Image.FromHbitmap(INTResHBitmap);
                         istrue = true;
                     }
@@ -899,7 +893,7 @@ namespace ralmeria
                         if (newbitmap != null)
                         {
                             // A width of 1 is treated as a failed load. This catches the case where
-                            // the decoder call at 767 returned without throwing but gave a zero
+                            // the decoder call above returned without throwing but gave a zero
                             // handle: istrue is still true and newbitmap is still the 1×1 bitmap. It
                             // also rejects a real image that is one pixel wide.
                             if (newbitmap.Width == 1)

@@ -171,8 +171,6 @@ namespace ralmeria
 		/// </summary>
 		public string GetStringOfZoom(double currentvalue)
 		{
-			int index = 0;
-
 			// A value more than 999 away from every entry matches none and falls back to entry 0,
 			// "1:20".
 			double prev_dif = 999.0d;
@@ -181,9 +179,7 @@ namespace ralmeria
 			for (int i = 0; i < ZoomValueStrings.Count; i++)
 			{
 
-				ZoomValueItem current = new ZoomValueItem();
-
-				current = (ZoomValueItem)ZoomValueStrings[i];
+				ZoomValueItem current = (ZoomValueItem)ZoomValueStrings[i];
 
 				if (Math.Abs(current.value - currentvalue) < prev_dif)
 				{
@@ -193,11 +189,7 @@ namespace ralmeria
 
 			}
 
-			index = prev_dif_place;
-
-			string strName = ((ZoomValueItem)ZoomValueStrings[index]).name;
-
-			return strName;
+			return ((ZoomValueItem)ZoomValueStrings[prev_dif_place]).name;
 
 		}
 
@@ -224,8 +216,6 @@ namespace ralmeria
 
 		public int GetIndexOfCurrentValueFROMZoomValuesArray(double currentvalue)
 		{
-			int index = 0;
-
 			// A value more than 99 away from every step returns index 0. Equal distances keep the
 			// lower index.
 			double prev_dif = 99.0d;
@@ -246,9 +236,7 @@ namespace ralmeria
 
 			}
 
-			index = prev_dif_place;
-
-			return index;
+			return prev_dif_place;
 
 		}
 
@@ -474,19 +462,11 @@ namespace ralmeria
 
 			if (inimage != null)
 			{
-				int newwidth = 0;
-				int newheight = 0;
-
-				Image thumbnailimage = new Bitmap(1, 1);
-
-				int w1 = intBoxedFittedSize_x;
-				int h1 = intBoxedFittedSize_y;
-
 				int w2 = inimage.Width;
 				int h2 = inimage.Height;
 
-				int boxedWidth = w1;
-				int boxedHeight = h1;
+				int boxedWidth = intBoxedFittedSize_x;
+				int boxedHeight = intBoxedFittedSize_y;
 
 				// Fits the image inside the box and keeps its aspect ratio. For 4000x3000 into
 				// 800x800 the ratios are 0.2 and 0.267, the smaller wins, and the result is
@@ -498,21 +478,18 @@ namespace ralmeria
 				w2 = (int)(w2 * ratio);
 				h2 = (int)(h2 * ratio);
 
-				newwidth = w2;
-				newheight = h2;
+				int newwidth = w2;
+				int newheight = h2;
 
 				// Truncation can reach 0 for very thin images, so each side is clamped to 1 to
 				// keep the Bitmap size valid.
 				if (newwidth < 1) newwidth = 1;
 				if (newheight < 1) newheight = 1;
 
-				thumbnailimage.Dispose();
-				thumbnailimage = new Bitmap(newwidth, newheight);
-				thumbnailimage.Dispose();
 
 
 
-				thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
+				Image thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
 
 				return thumbnailimage;
 			}
@@ -535,19 +512,11 @@ namespace ralmeria
 
 			if (inimage != null)
 			{
-				int newwidth = 0;
-				int newheight = 0;
-
-				Image thumbnailimage = new Bitmap(1, 1);
-
-				int w1 = intBoxedFittedSize_x;
-				int h1 = intBoxedFittedSize_y;
-
 				int w2 = inimage.Width;
 				int h2 = inimage.Height;
 
-				int boxedWidth = w1;
-				int boxedHeight = h1;
+				int boxedWidth = intBoxedFittedSize_x;
+				int boxedHeight = intBoxedFittedSize_y;
 
 				double w_ratio = boxedWidth / (double)w2;
 				double h_ratio = boxedHeight / (double)h2;
@@ -556,17 +525,14 @@ namespace ralmeria
 				w2 = (int)(w2 * ratio);
 				h2 = (int)(h2 * ratio);
 
-				newwidth = w2;
-				newheight = h2;
+				int newwidth = w2;
+				int newheight = h2;
 
 				if (newwidth < 1) newwidth = 1;
 				if (newheight < 1) newheight = 1;
 
-				thumbnailimage.Dispose();
-				thumbnailimage = new Bitmap(newwidth, newheight);
-				thumbnailimage.Dispose();
 
-				thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
+				Image thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
 				
 				return thumbnailimage;
 
@@ -633,12 +599,10 @@ namespace ralmeria
 			// Returns an empty string for an empty name or a missing file. A null name throws.
 			if (filename.Length > 0)
 			{
-				FileInfo ssss = new FileInfo(filename);
-				long size = 0;
-				if (ssss.Exists)
+				FileInfo fileInfo = new FileInfo(filename);
+				if (fileInfo.Exists)
 				{
-					size = ssss.Length;
-					str1 = ConvertDoubleToKbMbGbFormat(size);
+					str1 = ConvertDoubleToKbMbGbFormat(fileInfo.Length);
 				}
 			}
 
@@ -649,12 +613,9 @@ namespace ralmeria
 		{
 			if (MainImage_large != null)
 			{
-				Image img;
-				img = MainImage_large;
+				Image img = MainImage_large;
 
-				string strImgExtensione = "";
-
-				strImgExtensione = Path.GetExtension(strCurrentFileName).ToUpper();
+				string strImgExtensione = Path.GetExtension(strCurrentFileName).ToUpper();
 
 				if (strImgExtensione.Length > 0)
 				{
@@ -665,9 +626,7 @@ namespace ralmeria
 
 				SetToolStripStatusLabelText(toolStripStatusLabel_typeOfImage, strImgExtensione);
 
-				string str2 = "";
-
-				str2 = img.Width.ToString() + " x " + img.Height.ToString() + " (" + GetMegapixelSizeByVIO(img.Width, img.Height) + ")";
+				string str2 = img.Width.ToString() + " x " + img.Height.ToString() + " (" + GetMegapixelSizeByVIO(img.Width, img.Height) + ")";
 
 
 				string str1 = GetSizeByFileName(strCurrentFileName);
@@ -819,8 +778,6 @@ namespace ralmeria
 
 					drawingBoard1.fittoscreen();
 
-
-					int nh = drawingBoard1.DestRect2.Height;
 
 					DisableOrEnableElements(true);
 
