@@ -49,7 +49,7 @@ namespace ralmeria
 			}
 			m.SetStrParameterToIni("Registration", "Name", textBoxName.Text.Trim());
 			m.SetStrParameterToIni("Registration", "Key", key);
-			m.SetUserInterfaseToRegister();
+			m.SetUserInterfaceToRegister();
 			DialogResult = DialogResult.OK;
 		}
 	}

@@ -93,7 +93,7 @@ namespace ralmeria
 			}
 		}
 
-		public void SetUserInterfaseToRegister()
+		public void SetUserInterfaceToRegister()
 		{
 			boolIsProgramRegistered = IsRegisteredFunction_() != 0;
 			label6.Visible = !boolIsProgramRegistered;
@@ -122,7 +122,7 @@ namespace ralmeria
 		public void LoadMasterImage()
 		{
 			string patterns = "";
-			foreach (string ext in allSuportedExtensions)
+			foreach (string ext in allSupportedExtensions)
 			{
 				patterns += (patterns.Length > 0 ? ";" : "") + "*" + ext.ToLower() + ";*" + ext;
 			}
@@ -181,9 +181,9 @@ namespace ralmeria
 		/// The blur radius at each distance beyond the band's edge, on both sides, from the band
 		/// and the strength and growth sliders.
 		/// </summary>
-		public void pantGraphic_CreateArrayWithIndexes()
+		public void paintGraphic_CreateArrayWithIndexes()
 		{
-			zero_length_in_pixels1 = (int)(percent_of_zero_focuse_length * new_ImageHeight / 100.0);
+			zero_length_in_pixels1 = (int)(percent_of_zero_focus_length * new_ImageHeight / 100.0);
 			MathFigures();
 			double half = zero_length_in_pixels1 / 2.0;
 			double d = current_grad * Math.PI / 180, nx = -Math.Cos(d), ny = Math.Sin(d);
@@ -247,7 +247,7 @@ namespace ralmeria
 			}
 			global_strLastSelectedFolderForExport = Path.GetDirectoryName(saveFileDialog1.FileName);
 			GetCurrentParametersFromSliders();
-			pantGraphic_CreateArrayWithIndexes();
+			paintGraphic_CreateArrayWithIndexes();
 			GetValuesFromControlsAndRefreshLabels();
 			bool_is_MakingSaved = true;
 			boolMainMethodRunning_save = true;
@@ -273,15 +273,15 @@ namespace ralmeria
 				Image img = ((Bitmap)source).Clone(new Rectangle(0, 0, source.Width, source.Height), PixelFormat.Format32bppPArgb);
 				if (brightness != 0 || contrast != 0)
 				{
-					img = GetDarkerImageFromEnotherImage(img, brightness, contrast);
+					img = GetDarkerImageFromAnotherImage(img, brightness, contrast);
 				}
 				if (saturation != 0)
 				{
-					img = GetSaturateImageFromEnotherImage(img, saturation, 2);
+					img = GetSaturateImageFromAnotherImage(img, saturation, 2);
 				}
 				if (arrayb.Length > 0)
 				{
-					img = makeFilterfromMask(GetBitmapCircleMask(1f)).ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focuse_length,
+					img = makeFilterfromMask(GetBitmapCircleMask(1f)).ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focus_length,
 						(Bitmap)img, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
 				}
 				string ext = Path.GetExtension(fileName).ToLower();
@@ -325,7 +325,7 @@ namespace ralmeria
 
 		public string GetEvlalinSiteLink()
 		{
-			return GetSubStringForAffilates("http://www.vendor-site.example/");
+			return GetSubStringForAffiliates("http://www.vendor-site.example/");
 		}
 
 		public void GoToEvlalinSiteLink()
@@ -337,11 +337,11 @@ namespace ralmeria
 			catch { }
 		}
 
-		public void ViewGalleryl_apcm()
+		public void ViewGallery_apcm()
 		{
 			try
 			{
-				Process.Start(GetSubStringForAffilates("http://www.vendor-site.example/PhotoCollage/" + GetSpecialSubstring()));
+				Process.Start(GetSubStringForAffiliates("http://www.vendor-site.example/PhotoCollage/" + GetSpecialSubstring()));
 			}
 			catch { }
 		}
@@ -350,7 +350,7 @@ namespace ralmeria
 		{
 			try
 			{
-				Process.Start(GetSubStringForAffilates("http://www.product-site.example/video.php" + GetSpecialSubstring()));
+				Process.Start(GetSubStringForAffiliates("http://www.product-site.example/video.php" + GetSpecialSubstring()));
 			}
 			catch { }
 		}
@@ -391,7 +391,7 @@ namespace ralmeria
 				{
 					try
 					{
-						Process.Start(GetSubStringForAffilates("http://www.product-site.example/download.php" + GetSpecialSubstring()));
+						Process.Start(GetSubStringForAffiliates("http://www.product-site.example/download.php" + GetSpecialSubstring()));
 					}
 					catch { }
 				}

@@ -32,8 +32,8 @@ namespace ralmeria
         public float step_preview = 0.5F;
         public string specialpurchasestring = "www.photovendor.example/special_50.php?from_ralmeria";
 
-        public string strStatusOfCraationOfMosaic = "";
-        public string strStatusOfCraationOfMosaic3 = "";
+        public string strStatusOfCreationOfMosaic = "";
+        public string strStatusOfCreationOfMosaic3 = "";
         public bool bool_syncBfAndFf = true;
 
 
@@ -56,7 +56,7 @@ namespace ralmeria
 
 
 
-        public string FileNmaeToSavePhotomosaic = "";
+        public string FileNameToSavePhotomosaic = "";
         public string fName_toSave = "";
 
 
@@ -68,7 +68,7 @@ namespace ralmeria
         /// </summary>
         public Image MainImage_large = new System.Drawing.Bitmap(1, 1);
         public Image MainImage_small = new System.Drawing.Bitmap(1, 1);
-        public int int_MemoryCashSize = 40;
+        public int int_MemoryCacheSize = 40;
         public double center_in_percents_y = 50;
         public double center_in_percents_x = 50;
 
@@ -172,7 +172,7 @@ namespace ralmeria
         /// Extensions are upper case with a leading dot. Compare them against an upper-cased
         /// Path.GetExtension result.
         /// </summary>
-        private string[] allSuportedExtensions = {".BMP",
+        private string[] allSupportedExtensions = {".BMP",
     ".DIB",
     ".RLE",
     ".GIF",
@@ -543,7 +543,7 @@ namespace ralmeria
 
 
 
-            this.SetUserInterfaseToRegister();
+            this.SetUserInterfaceToRegister();
 
 
             if (!boolIsProgramRegistered)
@@ -649,7 +649,7 @@ namespace ralmeria
                             Instance.GS("mmViewthetutorialvideo");
             this.toolStripMenuItem5.Text = Instance.GS("mmOrderLicense");
             this.evlalinHomePagewwwevlalincomToolStripMenuItem.Text =
-                            Instance.GetSubStringForAffilates(Instance.GS("mmEvlalinHomePagewwwevlalincom"));
+                            Instance.GetSubStringForAffiliates(Instance.GS("mmEvlalinHomePagewwwevlalincom"));
 
 
 
@@ -725,7 +725,7 @@ namespace ralmeria
             this.button_Abort1.Text = GS("Cancel");
             this.button_Abort.Text = GS("Cancel");
 
-            this.label_NoteAboutOtherProdusts.Text = GS("label_NoteAboutOtherProdusts");
+            this.label_NoteAboutOtherProducts.Text = GS("label_NoteAboutOtherProdusts");
             this.toolStripMenuItem_Gallery.Text = GS("toolStripMenuItem_Gallery");
             this.checkBox_donotShowAdsAgain.Text = GS("checkBox_donotShowAdsAgain");
             this.toolStripMenuItem_pageOfProduct.Text = GS("mmHomePageOfTheProduct");
@@ -820,7 +820,7 @@ namespace ralmeria
             // image's size.
             this.drawingBoard1.fittoscreen();
 
-            this.suorceWasLoadflag = 1;
+            this.sourceWasLoadedFlag = 1;
 
             this.button1.Enabled = true;
             this.button1.Refresh();
@@ -829,11 +829,11 @@ namespace ralmeria
             this.groupBox1.Refresh();
 
             GetCurrentParametersFromSliders();
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
 
 
             // The layout for the screen's mode comes first: the rows hidden below stay hidden.
-            getmetriks();
+            getmetrics();
             checkparams_SyncBfAndFf();
             checkparams_show_additional_options();
 
@@ -944,9 +944,9 @@ namespace ralmeria
 
                 // The flag is set on the first pass, so the automatic update check runs at most
                 // once per process even though timer3 keeps ticking.
-                if (bool_isUpdateUatoChecked == false)
+                if (bool_isUpdateAutoChecked == false)
                 {
-                    bool_isUpdateUatoChecked = true;
+                    bool_isUpdateAutoChecked = true;
 
                     // Skipped on the very first run (NumberOfRun was "0") and when AutoUpdate is
                     // off in Options.ini.
@@ -1198,7 +1198,7 @@ namespace ralmeria
             try
             {
                 System.Diagnostics.Process.Start(
-                    Instance.GetSubStringForAffilates("http://www.photovendor." + Instance.GS("com")
+                    Instance.GetSubStringForAffiliates("http://www.photovendor." + Instance.GS("com")
                     + GetSpecialSubstring()));
             }
             catch
@@ -1225,7 +1225,7 @@ namespace ralmeria
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            ViewGalleryl();
+            ViewGallery();
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -1325,7 +1325,7 @@ namespace ralmeria
         {
         }
 
-        public void Completed_CreatingCashes()
+        public void Completed_CreatingCaches()
         {
         }
 

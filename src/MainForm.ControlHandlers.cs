@@ -28,13 +28,13 @@ namespace ralmeria
         }
         private void button2_Click(object sender, EventArgs e)
         {
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
         }
 
 		private void colorSlider2_ValueChanged(object sender, EventArgs e)
 		{
             GetCurrentParametersFromSliders();
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
             updateView_recollect();
 		}
 
@@ -62,7 +62,7 @@ namespace ralmeria
         public void redraw2()
         {
             GetCurrentParametersFromSliders();
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
             updateView_recollect();
         }
 		
@@ -74,14 +74,14 @@ namespace ralmeria
         private void colorSlider_center_ValueChanged(object sender, EventArgs e)
         {
             GetCurrentParametersFromSliders();
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
             updateView_recollect();
         }
 
         private void colorSlider3_ValueChanged(object sender, EventArgs e)
         {
             GetCurrentParametersFromSliders();
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
             updateView_recollect();
         }
 
@@ -106,13 +106,13 @@ namespace ralmeria
                     // applies the same formula to restore it. Example: slider 30 gives
                     // current_grad 60, and current_grad 60 puts the slider back at 30.
                     current_grad = 90 - colorSlider_grad.Value;
-                    percent_of_zero_focuse_length = colorSlider_zerolength.Value;
+                    percent_of_zero_focus_length = colorSlider_zerolength.Value;
                 }
                 else
                 {//if % value
                     flag_controlsrecurent = false;
                     colorSlider_grad.Value = 90 - current_grad;
-                    colorSlider_zerolength.Value = (int)percent_of_zero_focuse_length;
+                    colorSlider_zerolength.Value = (int)percent_of_zero_focus_length;
                     flag_controlsrecurent = true;
                 }
 
@@ -233,7 +233,7 @@ namespace ralmeria
             if (boolMainMethodRunning_preview == false)
             {
                 GetCurrentParametersFromSliders();
-                pantGraphic_CreateArrayWithIndexes();
+                paintGraphic_CreateArrayWithIndexes();
                 boolMainMethodRunning_preview = true;
                 bool_firstStart_MainMethod = true;
                 DisableOrEnableElements(false);
@@ -334,7 +334,7 @@ namespace ralmeria
             iniFileWorker_Options.IniWriteValue("Options", "bool_ShowAdvertisementFromEvlalin", BoolToString(bool_ShowAdvertisementFromEvlalin));
         }
         
-        public void drawingBoard1Focuse()
+        public void drawingBoard1Focus()
         {
             this.ActiveControl = drawingBoard1;
         }
@@ -580,7 +580,7 @@ namespace ralmeria
             if (flag3 == true)
             {
                 GetCurrentParametersFromSliders();
-                pantGraphic_CreateArrayWithIndexes();
+                paintGraphic_CreateArrayWithIndexes();
                 updateView_recollect();
             }
         }
@@ -590,7 +590,7 @@ namespace ralmeria
             if (flag3 == true)
             {
                 GetCurrentParametersFromSliders();
-                pantGraphic_CreateArrayWithIndexes();
+                paintGraphic_CreateArrayWithIndexes();
                 updateView_recollect();
             }
         }
@@ -734,7 +734,7 @@ namespace ralmeria
         }
         private void toolStripMenuItem_Gallery_Click(object sender, EventArgs e)
         {
-            ViewGalleryl();
+            ViewGallery();
         }
 
         private void panel2_Paint(object sender, PaintEventArgs e)
@@ -748,17 +748,17 @@ namespace ralmeria
 
         private void pictureBox8_Click(object sender, EventArgs e)
         {
-            ViewGalleryl_apmw();
+            ViewGallery_apmw();
         }
 
         private void pictureBox8_Click_apcm(object sender, EventArgs e)
         {
-            ViewGalleryl_apcm();
+            ViewGallery_apcm();
         }
 
         private void pictureBox7_Click_apmw(object sender, EventArgs e)
         {
-            ViewGalleryl_apmw();
+            ViewGallery_apmw();
         }
         
         /// <summary>
@@ -799,7 +799,7 @@ namespace ralmeria
             {
                 try
                 {
-                    Process.Start(Instance.GetSubStringForAffilates("http://www.product-site.example"));
+                    Process.Start(Instance.GetSubStringForAffiliates("http://www.product-site.example"));
                 }
                 catch { }
             }
@@ -845,7 +845,7 @@ namespace ralmeria
             }
 
             GetCurrentParametersFromSliders();
-            pantGraphic_CreateArrayWithIndexes();
+            paintGraphic_CreateArrayWithIndexes();
             drawingBoard1.fittoscreen();
         }
 
@@ -1039,7 +1039,7 @@ namespace ralmeria
         /// <summary>
         /// Same metric rule as WndProc, for use outside a settings message.
         /// </summary>
-        public void getmetriks()
+        public void getmetrics()
         {
             {
                 if (Convert.ToBoolean(GetSystemMetrics(DeviceMode.SM_CONVERTIBLESLATEMODE)) == true)
@@ -1061,17 +1061,17 @@ namespace ralmeria
         
         /// <summary>
         /// The isForRegNow check comes before the language check. A null or empty result from
-        /// GetRegNewAffilateURL falls back to the purchase page, with the host rewritten by
-        /// GetSubStringForAffilates.
+        /// GetRegNewAffiliateURL falls back to the purchase page, with the host rewritten by
+        /// GetSubStringForAffiliates.
         /// </summary>
         public string GetPurchaseURLString()
         {
             if (isForRegNow == true)
             {
-                string reg = GetRegNewAffilateURL();
+                string reg = GetRegNewAffiliateURL();
                 if ((reg == null) || (reg == ""))
                 {
-                    return GetSubStringForAffilates("http://www.product-site.example/purchase.php" + GetSpecialSubstring());
+                    return GetSubStringForAffiliates("http://www.product-site.example/purchase.php" + GetSpecialSubstring());
                 }
                 return reg;
             }
@@ -1084,7 +1084,7 @@ namespace ralmeria
             return ("http://www.product-site.example/purchase.php");
         }
 
-        public string GetRegNewAffilateURL()
+        public string GetRegNewAffiliateURL()
         {
             string regger = regGetBuyURL(strPublishername, strApplicationname, "0");
             if (regger == "")
@@ -1094,7 +1094,7 @@ namespace ralmeria
             return regger;
         }
 
-        public string GetSubStringForAffilates(string instring)
+        public string GetSubStringForAffiliates(string instring)
         {
             if (isForRegNow == true)
             {
@@ -1103,20 +1103,20 @@ namespace ralmeria
             return instring;
         }
 
-        public void ViewGalleryl()
+        public void ViewGallery()
         {
             try
             {
-                Process.Start(GetSubStringForAffilates("http://www.product-site.example/gallery.php" + GetSpecialSubstring()));
+                Process.Start(GetSubStringForAffiliates("http://www.product-site.example/gallery.php" + GetSpecialSubstring()));
             }
             catch { }
         }
 
-        public void ViewGalleryl_apmw()
+        public void ViewGallery_apmw()
         {
             try
             {
-                Process.Start(GetSubStringForAffilates("http://www.vendor-site.example/PhotoMosaicWizard/" + GetSpecialSubstring()));
+                Process.Start(GetSubStringForAffiliates("http://www.vendor-site.example/PhotoMosaicWizard/" + GetSpecialSubstring()));
             }
             catch { }
         }

@@ -148,7 +148,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.label32 = new System.Windows.Forms.Label();
 		this.label_pixels = new System.Windows.Forms.Label();
 		this.label6 = new System.Windows.Forms.Label();
-		this.label_NoteAboutOtherProdusts = new System.Windows.Forms.Label();
+		this.label_NoteAboutOtherProducts = new System.Windows.Forms.Label();
 		this.button1 = new System.Windows.Forms.Button();
 		this.button_applyPreview = new System.Windows.Forms.Button();
 		this.button_Abort1 = new System.Windows.Forms.Button();
@@ -649,11 +649,11 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.pictureBox9.Click += new System.EventHandler(this.pictureBox9_Click);
 		this.tableLayoutPanel7.ColumnCount = 1;
 		this.tableLayoutPanel7.RowCount = 3;
-		this.tableLayoutPanel7.Controls.Add(this.label_NoteAboutOtherProdusts, 0, 0);
+		this.tableLayoutPanel7.Controls.Add(this.label_NoteAboutOtherProducts, 0, 0);
 		this.tableLayoutPanel7.Controls.Add(this.linkLabel2, 0, 1);
 		this.tableLayoutPanel7.Controls.Add(this.checkBox_donotShowAdsAgain, 0, 2);
 		this.tableLayoutPanel7.AutoSize = true;
-		this.label_NoteAboutOtherProdusts.AutoSize = true;
+		this.label_NoteAboutOtherProducts.AutoSize = true;
 		this.linkLabel2.AutoSize = true;
 		this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked_1);
 		this.checkBox_donotShowAdsAgain.AutoSize = true;

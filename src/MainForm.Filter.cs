@@ -41,7 +41,7 @@ namespace ralmeria
 
 			private KernelBoxes KernelFor(int radius, bool back, int bokehType)
 			{
-				ArrayList cache = back ? PreparedMasks_BACKFocuse : PreparedMasks_FRONTFocuse;
+				ArrayList cache = back ? PreparedMasks_BACKFocus : PreparedMasks_FRONTFocus;
 				lock (cache)
 				{
 					while (cache.Count <= radius) cache.Add(null);

@@ -302,8 +302,8 @@ namespace ralmeria
 			
 			private int _Offset;
 			private int counter4;
-            public System.Collections.ArrayList PreparedMasks_BACKFocuse = new System.Collections.ArrayList();
-            public System.Collections.ArrayList PreparedMasks_FRONTFocuse = new System.Collections.ArrayList();
+            public System.Collections.ArrayList PreparedMasks_BACKFocus = new System.Collections.ArrayList();
+            public System.Collections.ArrayList PreparedMasks_FRONTFocus = new System.Collections.ArrayList();
 			
 			public Filter()
 			{
@@ -631,7 +631,7 @@ namespace ralmeria
 					gr2.DrawImage(GetBokehBitmap(maskIndex),deltax,deltay,floatradius*2,floatradius*2);
 					gr2.Dispose();
 
-					bmp8=(Bitmap) MainForm.Instance.GetResizedImageFromEnotherImage(bmp8, size / 2, size / 2, 6);
+					bmp8=(Bitmap) MainForm.Instance.GetResizedImageFromAnotherImage(bmp8, size / 2, size / 2, 6);
 
 				}
 
@@ -1043,18 +1043,18 @@ namespace ralmeria
 		}
 		
 		
-		public string  GetMegapixelSizeByVIO(int width, int height)
+		public string  GetMegapixelSize(int width, int height)
 		{
-			string VIOsizestr="";
+			string megapixelText="";
 			
 			double doubwidth=width;
 			double doubheight=height;
 			
 			// Megapixels are decimal: 4000 x 3000 gives "12.00" followed by the localized unit.
 			double dc0=doubwidth*doubheight/1000000.0;
-			VIOsizestr=VIOsizestr+String.Format("{0:F2}",dc0)+" "+GS("sizevalue_MP");
+			megapixelText=megapixelText+String.Format("{0:F2}",dc0)+" "+GS("sizevalue_MP");
 			
-			return VIOsizestr;
+			return megapixelText;
 		}		
 		
 		/// <summary>

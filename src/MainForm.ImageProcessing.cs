@@ -28,18 +28,18 @@ namespace ralmeria
             {
                 // This step reads imgWorkedImage, not the copy above. Saturation below must
                 // therefore stay after it, so that it works on the adjusted image.
-                imgNew_ = Instance.GetDarkerImageFromEnotherImage(imgWorkedImage, brightness, contrast);
+                imgNew_ = Instance.GetDarkerImageFromAnotherImage(imgWorkedImage, brightness, contrast);
             }
             if (saturation != 0)
             {
-                imgNew_ = Instance.GetSaturateImageFromEnotherImage(imgNew_, saturation, 2);                
+                imgNew_ = Instance.GetSaturateImageFromAnotherImage(imgNew_, saturation, 2);                
             }
             CollectAllResources();
             // With an empty arrayb, no new result is produced and tiltShiftIsCreated keeps its
             // previous value.
             if (arrayb.Length > 0)
             {
-                imgWorkedImage_withtiltshift = filter1_.ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focuse_length, (System.Drawing.Bitmap)imgNew_, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
+                imgWorkedImage_withtiltshift = filter1_.ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focus_length, (System.Drawing.Bitmap)imgNew_, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
 
                 tiltShiftIsCreated = true;
             }
@@ -106,7 +106,7 @@ namespace ralmeria
             DateTime datetimeNEWdatetime = NewDateTime.ToLocalTime();
             return datetimeNEWdatetime;
         }
-        public string GedStringFromDateTime(DateTime ddd)
+        public string GetStringFromDateTime(DateTime ddd)
         {
             // Produces the EXIF date layout with a 24-hour clock: a four-digit year, then
             // two-digit month, day, hour, minute and second, with colons in the date part.
@@ -528,7 +528,7 @@ namespace ralmeria
             return ((SutterSpeedValueItem)ShutterSpeedStrings[MinimalDiapason]).name;
         }
         //-------------------------------------------
-        public Image GetUnsharpMaskImageFromEnotherImage(Image inImage, float radius,
+        public Image GetUnsharpMaskImageFromAnotherImage(Image inImage, float radius,
          float amount, int threshold)
         {
 
@@ -574,7 +574,7 @@ namespace ralmeria
         /// applied before contrast, and a zero value skips its step, so with both zero a plain copy
         /// is returned.
         /// </summary>
-        public Image GetDarkerImageFromEnotherImage(Image inImage, int brightness, int contrast)
+        public Image GetDarkerImageFromAnotherImage(Image inImage, int brightness, int contrast)
         {
 
             if (inImage != null)
@@ -601,7 +601,7 @@ namespace ralmeria
         /// passes 2. On failure it returns the "Focusing_normal" image, like the other native
         /// helpers.
         /// </summary>
-        public Image GetSaturateImageFromEnotherImage(Image inImage, int saturate, int type)
+        public Image GetSaturateImageFromAnotherImage(Image inImage, int saturate, int type)
         {
 
             if (inImage != null)
@@ -637,7 +637,7 @@ namespace ralmeria
         /// The four edges and the DC of a 1×1 bitmap go to the native crop unchanged. No range
         /// check is done here.
         /// </summary>
-        public Image GetCroppedImageFromEnotherImage(Image inImage, int left, int top, int right, int bottom)
+        public Image GetCroppedImageFromAnotherImage(Image inImage, int left, int top, int right, int bottom)
         {
 
             if (inImage != null)
@@ -672,7 +672,7 @@ namespace ralmeria
         /// <summary>
         /// inImage must not be null. This method does not check it.
         /// </summary>
-        public Image GetResizedImageFromEnotherImage(Image inImage, int intX, int intY, int type)
+        public Image GetResizedImageFromAnotherImage(Image inImage, int intX, int intY, int type)
         {
 
             // Type 2 resizes in GDI+ with bilinear interpolation. All other types go to the native
@@ -721,7 +721,7 @@ namespace ralmeria
         /// Only type 6 renders. Any other type returns a blank intX×intY bitmap without touching
         /// inImage. rr1_, rr2_ and rr3_ are passed through unchanged.
         /// </summary>
-        public Image GetResizedImageFromEnotherImage_finalRender(Image inImage, int intX, int intY, int type, int rr1_, int rr2_, int rr3_)
+        public Image GetResizedImageFromAnotherImage_finalRender(Image inImage, int intX, int intY, int type, int rr1_, int rr2_, int rr3_)
         {
 
             if (type == 6)
@@ -841,7 +841,7 @@ namespace ralmeria
                     System.Threading.Monitor.Enter(countLock_JPG);
                     try
                     {
-                        Int32 rrrr123 = GetOrientationFromExif(strCurrentFullNameOfFile);
+                        Int32 orientation = GetOrientationFromExif(strCurrentFullNameOfFile);
                         Bitmap newbitmap = new Bitmap(1, 1);
                         Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
                         IntPtr INTDESTHBMGhdc = g.GetHdc();
@@ -862,25 +862,25 @@ namespace ralmeria
                         }
 
 
-                        if ((rrrr123 == 0) || (rrrr123 == 1))
+                        if ((orientation == 0) || (orientation == 1))
                         {
 
                         }
                         else
                         {
-                            if (rrrr123 == 3)
+                            if (orientation == 3)
                             {
                                 newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             }
                             else
                             {
-                                if (rrrr123 == 6)
+                                if (orientation == 6)
                                 {
                                     newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                 }
                                 else
                                 {
-                                    if (rrrr123 == 8)
+                                    if (orientation == 8)
                                     {
                                         newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
                                     }
@@ -1033,7 +1033,7 @@ namespace ralmeria
                 }
                 else
                 {
-                    Int32 rrrr123 = GetOrientationFromExif(strCurrentFullNameOfFile);
+                    Int32 orientation = GetOrientationFromExif(strCurrentFullNameOfFile);
                     Bitmap newbitmap = new Bitmap(1, 1);
                     Graphics g = System.Drawing.Graphics.FromImage(newbitmap);
                     IntPtr INTDESTHBMGhdc = g.GetHdc();
@@ -1053,25 +1053,25 @@ namespace ralmeria
                     }
 
 
-                    if ((rrrr123 == 0) || (rrrr123 == 1))
+                    if ((orientation == 0) || (orientation == 1))
                     {
 
                     }
                     else
                     {
-                        if (rrrr123 == 3)
+                        if (orientation == 3)
                         {
                             newbitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
                         }
                         else
                         {
-                            if (rrrr123 == 6)
+                            if (orientation == 6)
                             {
                                 newbitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                             }
                             else
                             {
-                                if (rrrr123 == 8)
+                                if (orientation == 8)
                                 {
                                     newbitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
                                 }

@@ -489,7 +489,7 @@ namespace ralmeria
 
 
 
-				Image thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
+				Image thumbnailimage = Instance.GetResizedImageFromAnotherImage(inimage, newwidth, newheight, 6);
 
 				return thumbnailimage;
 			}
@@ -532,7 +532,7 @@ namespace ralmeria
 				if (newheight < 1) newheight = 1;
 
 
-				Image thumbnailimage = Instance.GetResizedImageFromEnotherImage(inimage, newwidth, newheight, 6);
+				Image thumbnailimage = Instance.GetResizedImageFromAnotherImage(inimage, newwidth, newheight, 6);
 				
 				return thumbnailimage;
 
@@ -626,7 +626,7 @@ namespace ralmeria
 
 				SetToolStripStatusLabelText(toolStripStatusLabel_typeOfImage, strImgExtensione);
 
-				string str2 = img.Width.ToString() + " x " + img.Height.ToString() + " (" + GetMegapixelSizeByVIO(img.Width, img.Height) + ")";
+				string str2 = img.Width.ToString() + " x " + img.Height.ToString() + " (" + GetMegapixelSize(img.Width, img.Height) + ")";
 
 
 				string str1 = GetSizeByFileName(strCurrentFileName);
@@ -659,10 +659,10 @@ namespace ralmeria
 
 				double new_dir90 = dir90 + 180;
 
-				Instance.new_x_shortToButtom = 0;
-				Instance.new_y_shortToButtom = 0;
-				Instance.new_x_shortToButtom = X1 + Math.Sin(new_dir90 * Math.PI / 180) * zero_length_in_pixels1 / 2;
-				Instance.new_y_shortToButtom = Y1 + Math.Cos(new_dir90 * Math.PI / 180) * zero_length_in_pixels1 / 2;
+				Instance.new_x_shortToBottom = 0;
+				Instance.new_y_shortToBottom = 0;
+				Instance.new_x_shortToBottom = X1 + Math.Sin(new_dir90 * Math.PI / 180) * zero_length_in_pixels1 / 2;
+				Instance.new_y_shortToBottom = Y1 + Math.Cos(new_dir90 * Math.PI / 180) * zero_length_in_pixels1 / 2;
 
 				Instance.new_x_shortToTop = X1 + Math.Sin((new_dir90 - 180) * Math.PI / 180) * zero_length_in_pixels1 / 2;
 				Instance.new_y_shortToTop = Y1 + Math.Cos((new_dir90 - 180) * Math.PI / 180) * zero_length_in_pixels1 / 2;
@@ -677,11 +677,11 @@ namespace ralmeria
 				// For an image 900 wide, k is 300 and each edge line is 600 pixels long.
 				int k = (int)(((float)(Math.Min(this.new_ImageWidth, this.new_ImageWidth))) / 3);
 
-				X2_0 = Instance.new_x_shortToButtom + (Math.Sin((dir0) * Math.PI / 180) * k);
-				Y2_0 = Instance.new_y_shortToButtom + (Math.Cos((dir0) * Math.PI / 180) * k);
+				X2_0 = Instance.new_x_shortToBottom + (Math.Sin((dir0) * Math.PI / 180) * k);
+				Y2_0 = Instance.new_y_shortToBottom + (Math.Cos((dir0) * Math.PI / 180) * k);
 
-				X2_1 = Instance.new_x_shortToButtom + (Math.Sin(dir180 * Math.PI / 180) * k);
-				Y2_1 = Instance.new_y_shortToButtom + (Math.Cos(dir180 * Math.PI / 180) * k);
+				X2_1 = Instance.new_x_shortToBottom + (Math.Sin(dir180 * Math.PI / 180) * k);
+				Y2_1 = Instance.new_y_shortToBottom + (Math.Cos(dir180 * Math.PI / 180) * k);
 
 				X3_0 = new_x2 + Math.Sin(dir0 * Math.PI / 180) * k;
 				Y3_0 = new_y2 + Math.Cos(dir0 * Math.PI / 180) * k;
@@ -785,7 +785,7 @@ namespace ralmeria
 					GetCurrentParametersFromSliders();
 
 
-					pantGraphic_CreateArrayWithIndexes();
+					paintGraphic_CreateArrayWithIndexes();
 
 				}
 

@@ -76,7 +76,7 @@ namespace ralmeria
 
 		private bool bool_firstStart_AddingNewFilesToDB = true;
 		private bool bool_firstStart_MainMethod = true;
-		private bool bool_firstStart_CreatingCashes = true;
+		private bool bool_firstStart_CreatingCaches = true;
 		private bool bool_firstStart_SavingPhotomosaic = true;
 		/// <summary>
 		/// if true the AdaptationOfImage() method will be started and final image would be made
@@ -107,7 +107,7 @@ namespace ralmeria
 
 		 public bool b_tablet_mode;
 
-		#region PhotomosaicViariablesSAVE
+		#region PhotomosaicVariablesSAVE
 		private Thread thread_SavePhotomosaic;
 		public bool boolStartSavingOfMosaicFactoryRunning;
 
@@ -116,7 +116,7 @@ namespace ralmeria
 		public int rr3;
 		public Color colorBackColor;
 		
-		public double percent_of_zero_focuse_length;
+		public double percent_of_zero_focus_length;
 		public int center_in_pixels_y;
 		public int center_in_pixels_x;
 
@@ -268,7 +268,7 @@ namespace ralmeria
 		
 		#endregion
 
-		public int heightoffocuseposition;
+		public int heightoffocusposition;
 		//bokeh types
 		public int bokehSelectedType = 0;
 		public ArrayList ShutterSpeedStrings;
@@ -331,7 +331,7 @@ namespace ralmeria
 		private LinkLabel linkLabel2;
 		private TableLayoutPanel tableLayoutPanel7;
 		private CheckBox checkBox_donotShowAdsAgain;
-		private Label label_NoteAboutOtherProdusts;
+		private Label label_NoteAboutOtherProducts;
 		private ToolStripMenuItem toolStripMenuItem_pageOfProduct;
 		private ToolStripMenuItem toolStripMenuItem1;
 		private ToolStripSeparator toolStripSeparator2;
@@ -349,15 +349,15 @@ namespace ralmeria
 		int counter5 = 0 ;
 		public bool bool_buttonsAreDisable = false;
 
-		public bool bool_SpecFlag_mustUpdateMainPanelAfterUpdatingCash = false ; 
+		public bool bool_SpecFlag_mustUpdateMainPanelAfterUpdatingCache = false ; 
 
 		public Queue queue = new System.Collections.Queue();
-		public int intGlobalSummOfCash = 0;
+		public int intGlobalSumOfCache = 0;
 		public int zero_length_in_pixels1;
 		public int center;
 		public int current_grad;
-		public double new_x_shortToButtom;
-		public double new_y_shortToButtom;
+		public double new_x_shortToBottom;
+		public double new_y_shortToBottom;
 		public double new_x_shortToTop;
 		public double new_y_shortToTop;
 		public double new_x1;
@@ -372,13 +372,13 @@ namespace ralmeria
 		public int int_CurrentAllLines = 0;
 
 
-		public bool bool_isUpdateUatoChecked = false;
+		public bool bool_isUpdateAutoChecked = false;
 		public bool global_isAutoUpdate = false;
 		private int intnumberofRuns = 0; //indicate first start of autoupdate
 
 		
 		public bool is1MasterImageLoaded = false;
-		public bool is2IsBaseMoreThen150Photos = false;
+		public bool is2IsBaseMoreThan150Photos = false;
 		public bool is3MosaicCreated = false;
 
 		private System.Collections.ArrayList cellImages_2x3;
@@ -388,7 +388,7 @@ namespace ralmeria
 
 		private int[,] str;
 		private int flag;
-		private int suorceWasLoadflag;
+		private int sourceWasLoadedFlag;
 		private int indexOfSourceZoomedImage;
 		private int iSelectedImage;
 		private int selectedImageX;
@@ -399,13 +399,13 @@ namespace ralmeria
 		public bool isBlackAreasInclude = false;
 		
 		public bool boolIsProgramRegistered;
-		#region inizialized variables
+		#region initialized variables
 		private static System.Threading.Mutex mainmutex;
 		#endregion
 
 		
 		ThumbnailFrameLargeSahdow largeframe;
-		private bool lowThreadIsBisy;
+		private bool lowThreadIsBusy;
 		private bool parametersChanged_MustRedraw = false;
 		private bool boolIsGoodRenderImageShowed = false;
 
@@ -455,8 +455,8 @@ namespace ralmeria
 		public ENUM_PROGRAM_MODES currentProgramMode;
 
 		public bool boolIsMustShowLoadingPicture;
-		public bool boolIsThreadRuning=false;
-		public bool boolIsPreparePreviewThreadRuning=false;
+		public bool boolIsThreadRunning=false;
+		public bool boolIsPreparePreviewThreadRunning=false;
 
 		
 

@@ -15,7 +15,7 @@ namespace ralmeria.Tests
 			{
 				form.value2_strong = 0.5;
 				form.current_speed = 4;
-				form.pantGraphic_CreateArrayWithIndexes();
+				form.paintGraphic_CreateArrayWithIndexes();
 				double[] slow = (double[])form.arrayb.Clone();
 				Assert.Equal(0, slow[0]);
 				Assert.Equal(0.5 * form.MaximalBlurRadius(), slow[slow.Length - 1], 6);
@@ -23,7 +23,7 @@ namespace ralmeria.Tests
 				for (int i = 1; i < slow.Length; i++) Assert.True(slow[i] >= slow[i - 1]);
 
 				form.current_speed = 8;
-				form.pantGraphic_CreateArrayWithIndexes();
+				form.paintGraphic_CreateArrayWithIndexes();
 				Assert.True(form.arrayb[slow.Length / 2] > slow[slow.Length / 2]);
 			}
 		}
@@ -32,7 +32,7 @@ namespace ralmeria.Tests
 		public void NoPictureGivesNoBlurAndNoError()
 		{
 			MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
-			form.pantGraphic_CreateArrayWithIndexes();
+			form.paintGraphic_CreateArrayWithIndexes();
 			Assert.Empty(form.arrayb);
 			Assert.Empty(form.arrayb_2);
 		}

@@ -109,13 +109,13 @@ namespace ralmeria.Tests
 			using (MainForm form = TestEnv.NewMainForm())
 			{
 				Color grey = Color.FromArgb(100, 100, 100), dark = Color.FromArgb(60, 60, 60), light = Color.FromArgb(200, 200, 200);
-				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(grey), 50, 0)).GetPixel(1, 1).R > 120);
-				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(grey), -50, 0)).GetPixel(1, 1).R < 80);
-				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(dark), 0, 50)).GetPixel(1, 1).R < 50);
-				Assert.True(((Bitmap)form.GetDarkerImageFromEnotherImage(Plain(light), 0, 50)).GetPixel(1, 1).R > 220);
-				Color pale = ((Bitmap)form.GetSaturateImageFromEnotherImage(Plain(Color.FromArgb(200, 50, 50)), -100, 2)).GetPixel(1, 1);
+				Assert.True(((Bitmap)form.GetDarkerImageFromAnotherImage(Plain(grey), 50, 0)).GetPixel(1, 1).R > 120);
+				Assert.True(((Bitmap)form.GetDarkerImageFromAnotherImage(Plain(grey), -50, 0)).GetPixel(1, 1).R < 80);
+				Assert.True(((Bitmap)form.GetDarkerImageFromAnotherImage(Plain(dark), 0, 50)).GetPixel(1, 1).R < 50);
+				Assert.True(((Bitmap)form.GetDarkerImageFromAnotherImage(Plain(light), 0, 50)).GetPixel(1, 1).R > 220);
+				Color pale = ((Bitmap)form.GetSaturateImageFromAnotherImage(Plain(Color.FromArgb(200, 50, 50)), -100, 2)).GetPixel(1, 1);
 				Assert.Equal(pale.R, pale.G);
-				Color vivid = ((Bitmap)form.GetSaturateImageFromEnotherImage(Plain(Color.FromArgb(150, 100, 100)), 50, 2)).GetPixel(1, 1);
+				Color vivid = ((Bitmap)form.GetSaturateImageFromAnotherImage(Plain(Color.FromArgb(150, 100, 100)), 50, 2)).GetPixel(1, 1);
 				Assert.True(vivid.R > 150 && vivid.G < 100);
 			}
 		}
