@@ -24,9 +24,9 @@ namespace ralmeria
 			return ML == null ? "" : ML.GS(key);
 		}
 
-		public string GetCurrentApplicationDataFolder_MyPictures()
+		public string GetCurrentApplicationDataFolder()
 		{
-			return GetFullPathToMyPicturesFolder();
+			return GetFullPathToApplicationDataFolder();
 		}
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace ralmeria
 		/// </summary>
 		public void testConfigurationFolders_FirstStart()
 		{
-			string folder = GetCurrentApplicationDataFolder_MyPictures();
+			string folder = GetCurrentApplicationDataFolder();
 			Directory.CreateDirectory(folder);
 			foreach (string name in new string[] { "Options.ini", "InitParams.ini" })
 			{
@@ -282,7 +282,7 @@ namespace ralmeria
 				if (arrayb.Length > 0)
 				{
 					img = makeFilterfromMask(GetBitmapCircleMask(1f)).ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focus_length,
-						(Bitmap)img, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
+						(Bitmap)img, arrayb, bokehSelectedType, int_boostStrength, int_boostRange);
 				}
 				string ext = Path.GetExtension(fileName).ToLower();
 				if (ext == ".png") img.Save(fileName, ImageFormat.Png);

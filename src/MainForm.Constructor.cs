@@ -395,11 +395,11 @@ namespace ralmeria
             }
 
 
-            string strOptionsFilePath = GetCurrentApplicationDataFolder_MyPictures() + "\\Options.ini";
+            string strOptionsFilePath = GetCurrentApplicationDataFolder() + "\\Options.ini";
 
 
 
-            string strInitParamsFilePath = GetCurrentApplicationDataFolder_MyPictures() + "\\InitParams.ini";
+            string strInitParamsFilePath = GetCurrentApplicationDataFolder() + "\\InitParams.ini";
 
 
             string strOptionsFilePathInstallFolder = strCurrentDirectoryOfEXELocation2 + "\\InitialFiles\\Options.ini";
@@ -709,7 +709,7 @@ namespace ralmeria
             this.label_bokehtype.Text = GS("label_bokehtype");
             this.label_bokehboost.Text = GS("label_bokehboost");
             this.label_boostStrength.Text = GS("label_boostStrength");
-            this.label_boostDiapazon.Text = GS("label_boostDiapazon");
+            this.label_boostRange.Text = GS("label_boostDiapazon");
 
             this.groupBox_saveOptions.Text = GS("groupBox_saveOptions");
 
@@ -1242,7 +1242,7 @@ namespace ralmeria
         {
         }
 
-        private void toolStripMenuItem4_Click(object sender, EventArgs e)
+        private void viewTheTutorialVideoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             URL_follow();
         }

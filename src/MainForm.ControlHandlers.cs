@@ -31,7 +31,7 @@ namespace ralmeria
             paintGraphic_CreateArrayWithIndexes();
         }
 
-		private void colorSlider2_ValueChanged(object sender, EventArgs e)
+		private void colorSlider_grad_ValueChanged(object sender, EventArgs e)
 		{
             GetCurrentParametersFromSliders();
             paintGraphic_CreateArrayWithIndexes();
@@ -71,14 +71,14 @@ namespace ralmeria
             redraw2();
         }
 
-        private void colorSlider_center_ValueChanged(object sender, EventArgs e)
+        private void colorSlider_graph_ValueChanged(object sender, EventArgs e)
         {
             GetCurrentParametersFromSliders();
             paintGraphic_CreateArrayWithIndexes();
             updateView_recollect();
         }
 
-        private void colorSlider3_ValueChanged(object sender, EventArgs e)
+        private void colorSlider_strong_ValueChanged(object sender, EventArgs e)
         {
             GetCurrentParametersFromSliders();
             paintGraphic_CreateArrayWithIndexes();
@@ -200,7 +200,7 @@ namespace ralmeria
             imageComboBox2.Enabled = bool_EnFlag;
             tableLayoutPanel42.Enabled = bool_EnFlag;
             colorSlider_bokehBoostStrength.Enabled = bool_EnFlag;
-            colorSlider_bokehBoostDiapazon.Enabled = bool_EnFlag;
+            colorSlider_bokehBoostRange.Enabled = bool_EnFlag;
 
             groupBox_saveOptions.Enabled = bool_EnFlag;
             // The Save button's state is not changed while a preview is running.
@@ -217,7 +217,7 @@ namespace ralmeria
             int_CurrentAllLines = 0;
         }
 
-        private void button10_Click(object sender, EventArgs e)
+        private void button_applyPreview_Click(object sender, EventArgs e)
         {
             if (imgWorkedImage_withtiltshift != null)
             {
@@ -344,21 +344,21 @@ namespace ralmeria
             drawingBoard1.fittoscreen();
         }
 
-        private void colorSlider_center_MouseEnter(object sender, EventArgs e)
+        private void colorSlider_back_MouseEnter(object sender, EventArgs e)
         {
             bool_IsToShowTheGraph1 = true;
 
             drawingBoard1.fittoscreen();
         }
         
-        private void colorSlider_center_MouseEnter2(object sender, EventArgs e)
+        private void colorSlider_front_MouseEnter(object sender, EventArgs e)
         {
             bool_IsToShowTheGraph1 = true;
             bool_showgraphics1 = true;
             drawingBoard1.fittoscreen();
         }
 
-        private void colorSlider_center_MouseLeave2(object sender, EventArgs e)
+        private void colorSlider_front_MouseLeave(object sender, EventArgs e)
         {
             bool_showgraphics1 = false;
             bool_IsToShowTheGraph1 = false;
@@ -366,7 +366,7 @@ namespace ralmeria
             drawingBoard1.fittoscreen();
         }
 
-        private void colorSlider_center_MouseLeave(object sender, EventArgs e)
+        private void colorSlider_back_MouseLeave(object sender, EventArgs e)
         {
             bool_IsToShowTheGraph1 = false;
 
@@ -401,7 +401,7 @@ namespace ralmeria
 
         }
 
-        private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
+        private void checkBox_syncBfAndFf_CheckedChanged(object sender, EventArgs e)
         {
             checkparams_SyncBfAndFf();
         }
@@ -595,7 +595,7 @@ namespace ralmeria
             }
         }
 
-        private void label24_Click(object sender, EventArgs e)
+        private void label_ShowHideAdditionalOptions_Click(object sender, EventArgs e)
         {
             bool_show_additional_options = !bool_show_additional_options;
             checkparams_show_additional_options();
@@ -625,24 +625,24 @@ namespace ralmeria
             saturation = colorSlider_saturation.Value;
 
             int_boostStrength = colorSlider_bokehBoostStrength.Value;
-            int_boostDiapazon = colorSlider_bokehBoostDiapazon.Value;
+            int_boostRange = colorSlider_bokehBoostRange.Value;
 
-            label_boostDiapazon.Text = GS("label_boostDiapazon");
+            label_boostRange.Text = GS("label_boostDiapazon");
             label_boostStrength.Text = GS("label_boostStrength");
             if (int_boostStrength != 0)
             {
                 label_boostStrength.Text = GS("label_boostStrength") + " " + int_boostStrength.ToString();
             }
 
-            if (int_boostDiapazon != 0)
+            if (int_boostRange != 0)
             {
-                label_boostDiapazon.Text = GS("label_boostDiapazon") + " " + int_boostDiapazon.ToString();
+                label_boostRange.Text = GS("label_boostDiapazon") + " " + int_boostRange.ToString();
             }
 
             flag_1 = true;
         }
 
-        private void tabControl1_SelectedIndexChanged_1(object sender, EventArgs e)
+        private void imageComboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
             bokehSelectedType = imageComboBox2.SelectedIndex;
         }
@@ -700,7 +700,7 @@ namespace ralmeria
         /// <summary>
         /// Saving is refused while a preview is rendering.
         /// </summary>
-        private void bSave_Click2(object sender, EventArgs e)
+        private void bSave_Click(object sender, EventArgs e)
         {
             if (boolMainMethodRunning_preview == false)
             {
@@ -944,7 +944,7 @@ namespace ralmeria
                     colorSlider_saturation.ThumbSize = iiii;
 
                     colorSlider_bokehBoostStrength.ThumbSize = iiii;
-                    colorSlider_bokehBoostDiapazon.ThumbSize = iiii;
+                    colorSlider_bokehBoostRange.ThumbSize = iiii;
 
                     iiii = 44;
                     tableLayoutPanel39.RowStyles[1].Height = iiii;
@@ -996,7 +996,7 @@ namespace ralmeria
                     colorSlider_saturation.ThumbSize = iiii;
 
                     colorSlider_bokehBoostStrength.ThumbSize = iiii;
-                    colorSlider_bokehBoostDiapazon.ThumbSize = iiii;
+                    colorSlider_bokehBoostRange.ThumbSize = iiii;
 
                     iiii = 25;
                     tableLayoutPanel39.RowStyles[1].Height = iiii;

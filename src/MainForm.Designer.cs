@@ -142,7 +142,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.label_bokehtype = new System.Windows.Forms.Label();
 		this.label_bokehboost = new System.Windows.Forms.Label();
 		this.label_boostStrength = new System.Windows.Forms.Label();
-		this.label_boostDiapazon = new System.Windows.Forms.Label();
+		this.label_boostRange = new System.Windows.Forms.Label();
 		this.label4 = new System.Windows.Forms.Label();
 		this.labelResolution = new System.Windows.Forms.Label();
 		this.label32 = new System.Windows.Forms.Label();
@@ -171,7 +171,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.colorSlider_contrast = new MB.Controls.ColorSlider();
 		this.colorSlider_saturation = new MB.Controls.ColorSlider();
 		this.colorSlider_bokehBoostStrength = new MB.Controls.ColorSlider();
-		this.colorSlider_bokehBoostDiapazon = new MB.Controls.ColorSlider();
+		this.colorSlider_bokehBoostRange = new MB.Controls.ColorSlider();
 		this.checkBox_syncBfAndFf = new System.Windows.Forms.CheckBox();
 		this.checkBox1 = new System.Windows.Forms.CheckBox();
 		this.checkBox_donotShowAdsAgain = new System.Windows.Forms.CheckBox();
@@ -213,7 +213,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click_1);
 		this.toolStripMenuItem_Gallery.Click += new System.EventHandler(this.toolStripMenuItem_Gallery_Click);
 		this.MenuItemHelp.Click += new System.EventHandler(this.MenuItemHelp_Click);
-		this.viewTheTutorialVideoToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
+		this.viewTheTutorialVideoToolStripMenuItem.Click += new System.EventHandler(this.viewTheTutorialVideoToolStripMenuItem_Click);
 		this.toolStripMenuItem5.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
 		this.toolStripMenuItem10.Click += new System.EventHandler(this.toolStripMenuItem10_Click);
 		this.evlalinHomePagewwwevlalincomToolStripMenuItem.Click += new System.EventHandler(this.evlalinHomePagewwwevlalincomToolStripMenuItem_Click);
@@ -296,7 +296,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.colorSlider_grad.Maximum = 90;
 		this.colorSlider_grad.Value = 0;
 		this.colorSlider_grad.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.colorSlider_grad.ValueChanged += new System.EventHandler(this.colorSlider2_ValueChanged);
+		this.colorSlider_grad.ValueChanged += new System.EventHandler(this.colorSlider_grad_ValueChanged);
 		this.colorSlider_zerolength.Minimum = 0;
 		this.colorSlider_zerolength.Maximum = 100;
 		this.colorSlider_zerolength.Value = 20;
@@ -306,30 +306,30 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.colorSlider_strong.Maximum = 1000;
 		this.colorSlider_strong.Value = 500;
 		this.colorSlider_strong.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.colorSlider_strong.ValueChanged += new System.EventHandler(this.colorSlider3_ValueChanged);
-		this.colorSlider_strong.MouseEnter += new System.EventHandler(this.colorSlider_center_MouseEnter);
-		this.colorSlider_strong.MouseLeave += new System.EventHandler(this.colorSlider_center_MouseLeave);
+		this.colorSlider_strong.ValueChanged += new System.EventHandler(this.colorSlider_strong_ValueChanged);
+		this.colorSlider_strong.MouseEnter += new System.EventHandler(this.colorSlider_back_MouseEnter);
+		this.colorSlider_strong.MouseLeave += new System.EventHandler(this.colorSlider_back_MouseLeave);
 		this.colorSlider_graph.Minimum = 1;
 		this.colorSlider_graph.Maximum = 10;
 		this.colorSlider_graph.Value = 4;
 		this.colorSlider_graph.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.colorSlider_graph.ValueChanged += new System.EventHandler(this.colorSlider_center_ValueChanged);
-		this.colorSlider_graph.MouseEnter += new System.EventHandler(this.colorSlider_center_MouseEnter);
-		this.colorSlider_graph.MouseLeave += new System.EventHandler(this.colorSlider_center_MouseLeave);
+		this.colorSlider_graph.ValueChanged += new System.EventHandler(this.colorSlider_graph_ValueChanged);
+		this.colorSlider_graph.MouseEnter += new System.EventHandler(this.colorSlider_back_MouseEnter);
+		this.colorSlider_graph.MouseLeave += new System.EventHandler(this.colorSlider_back_MouseLeave);
 		this.colorSlider_strong_front.Minimum = 0;
 		this.colorSlider_strong_front.Maximum = 1000;
 		this.colorSlider_strong_front.Value = 500;
 		this.colorSlider_strong_front.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.colorSlider_strong_front.ValueChanged += new System.EventHandler(this.colorSlider_strong_front_ValueChanged);
-		this.colorSlider_strong_front.MouseEnter += new System.EventHandler(this.colorSlider_center_MouseEnter2);
-		this.colorSlider_strong_front.MouseLeave += new System.EventHandler(this.colorSlider_center_MouseLeave2);
+		this.colorSlider_strong_front.MouseEnter += new System.EventHandler(this.colorSlider_front_MouseEnter);
+		this.colorSlider_strong_front.MouseLeave += new System.EventHandler(this.colorSlider_front_MouseLeave);
 		this.colorSlider_graph_front.Minimum = 1;
 		this.colorSlider_graph_front.Maximum = 10;
 		this.colorSlider_graph_front.Value = 4;
 		this.colorSlider_graph_front.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.colorSlider_graph_front.ValueChanged += new System.EventHandler(this.colorSlider_graph_front_ValueChanged);
-		this.colorSlider_graph_front.MouseEnter += new System.EventHandler(this.colorSlider_center_MouseEnter2);
-		this.colorSlider_graph_front.MouseLeave += new System.EventHandler(this.colorSlider_center_MouseLeave2);
+		this.colorSlider_graph_front.MouseEnter += new System.EventHandler(this.colorSlider_front_MouseEnter);
+		this.colorSlider_graph_front.MouseLeave += new System.EventHandler(this.colorSlider_front_MouseLeave);
 		this.colorSlider_brightness.Minimum = -100;
 		this.colorSlider_brightness.Maximum = 100;
 		this.colorSlider_brightness.Value = 0;
@@ -350,11 +350,11 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.colorSlider_bokehBoostStrength.Value = 0;
 		this.colorSlider_bokehBoostStrength.Dock = System.Windows.Forms.DockStyle.Fill;
 		this.colorSlider_bokehBoostStrength.ValueChanged += new System.EventHandler(this.colorSlider_saturation_ValueChanged);
-		this.colorSlider_bokehBoostDiapazon.Minimum = 0;
-		this.colorSlider_bokehBoostDiapazon.Maximum = 100;
-		this.colorSlider_bokehBoostDiapazon.Value = 0;
-		this.colorSlider_bokehBoostDiapazon.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.colorSlider_bokehBoostDiapazon.ValueChanged += new System.EventHandler(this.colorSlider_saturation_ValueChanged);
+		this.colorSlider_bokehBoostRange.Minimum = 0;
+		this.colorSlider_bokehBoostRange.Maximum = 100;
+		this.colorSlider_bokehBoostRange.Value = 0;
+		this.colorSlider_bokehBoostRange.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.colorSlider_bokehBoostRange.ValueChanged += new System.EventHandler(this.colorSlider_saturation_ValueChanged);
 		//
 		// tableLayoutPanel1: the board on the left, the right panel in column 2, the saving row 11
 		//
@@ -467,7 +467,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.groupBox5.AutoSize = true;
 		this.checkBox_syncBfAndFf.AutoSize = true;
 		this.checkBox_syncBfAndFf.Checked = true;
-		this.checkBox_syncBfAndFf.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged_1);
+		this.checkBox_syncBfAndFf.CheckedChanged += new System.EventHandler(this.checkBox_syncBfAndFf_CheckedChanged);
 		this.checkBox1.AutoSize = true;
 		this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged_2);
 		//
@@ -495,7 +495,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.label_ShowHideAdditionalOptions.AutoSize = true;
 		this.label_ShowHideAdditionalOptions.ForeColor = System.Drawing.Color.Blue;
 		this.label_ShowHideAdditionalOptions.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.label_ShowHideAdditionalOptions.Click += new System.EventHandler(this.label24_Click);
+		this.label_ShowHideAdditionalOptions.Click += new System.EventHandler(this.label_ShowHideAdditionalOptions_Click);
 		this.tableLayoutPanel42.ColumnCount = 2;
 		this.tableLayoutPanel42.RowCount = 1;
 		this.tableLayoutPanel42.Controls.Add(this.label_bokehtype, 0, 0);
@@ -509,14 +509,14 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.imageComboBox2.ImageList = this.imageList3;
 		this.imageComboBox2.ItemHeight = 26;
 		this.imageComboBox2.Width = 70;
-		this.imageComboBox2.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged_1);
+		this.imageComboBox2.SelectedIndexChanged += new System.EventHandler(this.imageComboBox2_SelectedIndexChanged);
 		this.tableLayoutPanel43.ColumnCount = 1;
 		this.tableLayoutPanel43.RowCount = 5;
 		this.tableLayoutPanel43.Controls.Add(this.label_bokehboost, 0, 0);
 		this.tableLayoutPanel43.Controls.Add(this.label_boostStrength, 0, 1);
 		this.tableLayoutPanel43.Controls.Add(this.colorSlider_bokehBoostStrength, 0, 2);
-		this.tableLayoutPanel43.Controls.Add(this.label_boostDiapazon, 0, 3);
-		this.tableLayoutPanel43.Controls.Add(this.colorSlider_bokehBoostDiapazon, 0, 4);
+		this.tableLayoutPanel43.Controls.Add(this.label_boostRange, 0, 3);
+		this.tableLayoutPanel43.Controls.Add(this.colorSlider_bokehBoostRange, 0, 4);
 		for (int i = 0; i < 5; i++)
 		{
 			this.tableLayoutPanel43.RowStyles.Add(i == 2 || i == 4 ? new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25F) : new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -524,7 +524,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.tableLayoutPanel43.AutoSize = true;
 		this.tableLayoutPanel43.Dock = System.Windows.Forms.DockStyle.Fill;
 		foreach (System.Windows.Forms.Label label in new System.Windows.Forms.Label[] { this.label_angle, this.label_focussize, this.label12, this.label25, this.label28, this.label29,
-			this.label2_brightness, this.label_contrast, this.label_saturation, this.label_bokehboost, this.label_boostStrength, this.label_boostDiapazon })
+			this.label2_brightness, this.label_contrast, this.label_saturation, this.label_bokehboost, this.label_boostStrength, this.label_boostRange })
 		{
 			label.AutoSize = true;
 		}
@@ -538,7 +538,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.tableLayoutPanel4.Controls.Add(this.label4, 2, 0);
 		this.tableLayoutPanel4.AutoSize = true;
 		this.button_applyPreview.AutoSize = true;
-		this.button_applyPreview.Click += new System.EventHandler(this.button10_Click);
+		this.button_applyPreview.Click += new System.EventHandler(this.button_applyPreview_Click);
 		this.button_Abort1.AutoSize = true;
 		this.button_Abort1.Visible = false;
 		this.button_Abort1.Click += new System.EventHandler(this.button_Abort_Click);
@@ -602,7 +602,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.tableLayoutPanel8.Controls.Add(this.button_Abort, 1, 0);
 		this.tableLayoutPanel8.AutoSize = true;
 		this.bSave.AutoSize = true;
-		this.bSave.Click += new System.EventHandler(this.bSave_Click2);
+		this.bSave.Click += new System.EventHandler(this.bSave_Click);
 		this.button_Abort.AutoSize = true;
 		this.button_Abort.Visible = false;
 		this.button_Abort.Click += new System.EventHandler(this.button_Abort_Click);

@@ -39,7 +39,7 @@ namespace ralmeria
             // previous value.
             if (arrayb.Length > 0)
             {
-                imgWorkedImage_withtiltshift = filter1_.ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focus_length, (System.Drawing.Bitmap)imgNew_, arrayb, bokehSelectedType, int_boostStrength, int_boostDiapazon);
+                imgWorkedImage_withtiltshift = filter1_.ApplyFilter(center_in_percents_x, center_in_percents_y, percent_of_zero_focus_length, (System.Drawing.Bitmap)imgNew_, arrayb, bokehSelectedType, int_boostStrength, int_boostRange);
 
                 tiltShiftIsCreated = true;
             }
@@ -53,7 +53,7 @@ namespace ralmeria
             boolMainMethodRunning_preview = false;
         }
         //=========================================================================
-        public string GetFullPathToMyPicturesFolder()
+        public string GetFullPathToApplicationDataFolder()
         {
             return Application.UserAppDataPath;
         }
@@ -215,9 +215,9 @@ namespace ralmeria
         /// <summary>
         /// Fills ShutterSpeedStrings with shutter times in seconds and their display names. The
         /// list is not sorted: 1/10000 down to 1/100000 come first, then 1/8000 up to 60 s. Lookup
-        /// in GetStringOfZoom1 scans every entry, so order only matters for ties.
+        /// in GetStringOfShutterSpeed scans every entry, so order only matters for ties.
         /// </summary>
-        private void InitZoomValueStrings1()
+        private void InitShutterSpeedStrings()
         {
             ShutterSpeedStrings = new ArrayList();
             SutterSpeedValueItem SSV = new SutterSpeedValueItem();
@@ -504,10 +504,10 @@ namespace ralmeria
         /// <summary>
         /// Returns the name of the list entry whose value in seconds is nearest to currentvalue.
         /// For example, 0.007 is 0.00075 from 1/160 and 0.001 from 1/125, so it returns "1/160".
-        /// Anything above 60 returns "60\"". InitZoomValueStrings1 must have run first: an empty
+        /// Anything above 60 returns "60\"". InitShutterSpeedStrings must have run first: an empty
         /// list throws at the index-0 read, and a null list throws in the loop.
         /// </summary>
-        public string GetStringOfZoom1(double currentvalue)
+        public string GetStringOfShutterSpeed(double currentvalue)
         {
             int MinimalDiapason = 0;
             Double MinimalVal = 1e6;

@@ -101,7 +101,7 @@ namespace ralmeria
 		 public int contrast;
 		 public int saturation;
 	     public int int_boostStrength;
-		 public int int_boostDiapazon;
+		 public int int_boostRange;
 		 public bool bool_showBokehMask;
 		 #endregion
 
@@ -256,9 +256,9 @@ namespace ralmeria
 		private TableLayoutPanel tableLayoutPanel43;
 		private Label label_bokehboost;
 		private MB.Controls.ColorSlider colorSlider_bokehBoostStrength;
-		private MB.Controls.ColorSlider colorSlider_bokehBoostDiapazon;
+		private MB.Controls.ColorSlider colorSlider_bokehBoostRange;
 		private Label label_boostStrength;
-		private Label label_boostDiapazon;
+		private Label label_boostRange;
 		private TableLayoutPanel tableLayoutPanel14;
 		private PictureBox pictureBox6;
 		private Label label6;

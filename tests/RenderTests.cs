@@ -89,7 +89,7 @@ namespace ralmeria.Tests
 				form.boolMainMethodRunning_preview = true;
 				form.methodCreationOfTiltShiftPhoto_Preview(0);
 				form.Completed_MainMethod();
-				typeof(MainForm).GetMethod("button10_Click", hidden).Invoke(form, new object[] { null, EventArgs.Empty });
+				typeof(MainForm).GetMethod("button_applyPreview_Click", hidden).Invoke(form, new object[] { null, EventArgs.Empty });
 				using (Bitmap shot = new Bitmap(board.Width, board.Height))
 					board.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
 				((Thread)typeof(MainForm).GetField("thread_mainCreation", hidden).GetValue(form)).Join();
@@ -128,7 +128,7 @@ namespace ralmeria.Tests
 				BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 				MethodInfo tick = typeof(MainForm).GetMethod("timer4_progressbar_Tick", hidden);
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
-				typeof(MainForm).GetMethod("button10_Click", hidden).Invoke(form, new object[] { null, EventArgs.Empty });
+				typeof(MainForm).GetMethod("button_applyPreview_Click", hidden).Invoke(form, new object[] { null, EventArgs.Empty });
 				((Thread)typeof(MainForm).GetField("thread_mainCreation", hidden).GetValue(form)).Join();
 				tick.Invoke(form, new object[] { null, EventArgs.Empty });
 				Assert.True(((System.Windows.Forms.Button)typeof(MainForm).GetField("button_applyPreview", hidden).GetValue(form)).Enabled);

@@ -13,7 +13,7 @@ namespace ralmeria.Tests
 		{
 			using (MainForm form = TestEnv.NewMainForm())
 			{
-				string data = form.GetCurrentApplicationDataFolder_MyPictures();
+				string data = form.GetCurrentApplicationDataFolder();
 				Assert.True(File.Exists(Path.Combine(data, "Options.ini")));
 				Assert.True(File.Exists(Path.Combine(data, "InitParams.ini")));
 				Assert.Equal("File", form.MainMenuStrip.Items[0].Text);

@@ -74,7 +74,7 @@ namespace ralmeria.Tests
 			{
 				Assert.Equal("Файл", form.GS("mm1File"));
 				Assert.Equal("Файл", form.MainMenuStrip.Items[0].Text);
-				new IniFileWorker(System.IO.Path.Combine(form.GetCurrentApplicationDataFolder_MyPictures(), "InitParams.ini")).IniWriteValue("Language", "Name", "Klingon");
+				new IniFileWorker(System.IO.Path.Combine(form.GetCurrentApplicationDataFolder(), "InitParams.ini")).IniWriteValue("Language", "Name", "Klingon");
 			}
 			using (MainForm form = new MainForm())
 				Assert.Equal("File", form.GS("mm1File"));
