@@ -8,7 +8,7 @@ namespace ralmeria
 	public delegate void SetUlFormDelegate(Form ul, string text);
 	public delegate void SetUlLabelDelegate(Label ul, string text);
 	public delegate void SetUlFormWindowDelegate(Form ul, string text);
-	public delegate void SetUlPictureBoxDelegate(PictureBox ul, Image text);
+	public delegate void SetUlPictureBoxDelegate(PictureBox ul, Image image);
 	public delegate void SetUlRichTextBoxDelegate(RichTextBox ul, string text);
 	public delegate void SetUlToolStripStatusLabelDelegate(ToolStripStatusLabel ul, string text);
 	public delegate void SetUlToolStripStatusLabelDelegate2(ToolStripStatusLabel ul, string text);

@@ -509,13 +509,11 @@ namespace ralmeria
         /// </summary>
         public string GetStringOfShutterSpeed(double currentvalue)
         {
-            int MinimalDiapason = 0;
             Double MinimalVal = 1e6;
             int curindex0 = 0;
             for (int SS = 0; SS < ShutterSpeedStrings.Count; SS++)
             {
-                SutterSpeedValueItem SSV;
-                SSV = (SutterSpeedValueItem)ShutterSpeedStrings[SS];
+                SutterSpeedValueItem SSV = (SutterSpeedValueItem)ShutterSpeedStrings[SS];
                 // The comparison is strict, so on a tie the earlier list entry wins. A NaN input
                 // never compares less, so it returns the entry at index 0.
                 if (Math.Abs(SSV.value - currentvalue) < MinimalVal)
@@ -524,8 +522,7 @@ namespace ralmeria
                     curindex0 = SS;
                 }
             }
-            MinimalDiapason = curindex0;
-            return ((SutterSpeedValueItem)ShutterSpeedStrings[MinimalDiapason]).name;
+            return ((SutterSpeedValueItem)ShutterSpeedStrings[curindex0]).name;
         }
         //-------------------------------------------
         public Image GetUnsharpMaskImageFromAnotherImage(Image inImage, float radius,

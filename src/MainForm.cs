@@ -587,14 +587,14 @@ namespace ralmeria
 			ul.Text=text ;
 		}
 		//set image for picture box from threads
-		public void SetPictureBoxText(PictureBox ul, Image text)
+		public void SetPictureBoxText(PictureBox ul, Image image)
 		{
 			if (InvokeRequired)
 			{
-				Invoke(ulSetPictureBoxDelegate, new object[]{ul, text});
+				Invoke(ulSetPictureBoxDelegate, new object[]{ul, image});
 				return;
 			}
-			ul.Image=text ;
+			ul.Image=image ;
 		}
 	
 		//append text to rich text box from threads
