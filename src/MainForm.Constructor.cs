@@ -38,15 +38,15 @@ namespace ralmeria
 
 
 
-        public bool flag3 = true;
+        public bool flag_notSyncingFrontSliders = true;
         public bool flag_controls = true;
 
-        public bool flag_controlsrecurent = true;
+        public bool flag_controlsrecurrent = true;
         public bool bool_useOriginalSizeToSave = true;
 
 
 
-        public bool flag_1 = true;
+        public bool flag_notRefreshingLabels = true;
 
         public bool bool_ShowAdvertisementFromEvlalin = true;
 

@@ -39,14 +39,14 @@ namespace ralmeria
 		}
 
         /// <summary>
-        /// flag_1 is false while GetValuesFromControlsAndRefreshLabels runs, which blocks re-entry
+        /// flag_notRefreshingLabels is false while GetValuesFromControlsAndRefreshLabels runs, which blocks re-entry
         /// from control events. Otherwise the redraw is only marked as pending, and the count of
         /// ticks since the last change goes back to zero.
         /// </summary>
         public void updateView_recollect()
         {
             drawingBoard1.fittoscreen();
-            if (flag_1 != false)
+            if (flag_notRefreshingLabels != false)
             {
                 GetValuesFromControlsAndRefreshLabels();
                 parametersChanged_MustRedraw = true;
@@ -86,13 +86,13 @@ namespace ralmeria
         }
 
         /// <summary>
-        /// Does nothing until an image is loaded. It also does nothing while flag_controlsrecurent
+        /// Does nothing until an image is loaded. It also does nothing while flag_controlsrecurrent
         /// is false, which is how the write-back below keeps the sliders' ValueChanged handlers
         /// from re-entering this method.
         /// </summary>
         public void GetCurrentParametersFromSliders()
         {
-            if ( (imgWorkedImage != null) && (flag_controlsrecurent == true) ) {
+            if ( (imgWorkedImage != null) && (flag_controlsrecurrent == true) ) {
                 label_angle.Text = GS("Angle") + ": " + colorSlider_grad.Value.ToString() + "°";
 
                 current_speed_front = colorSlider_graph_front.Value;
@@ -110,10 +110,10 @@ namespace ralmeria
                 }
                 else
                 {//if % value
-                    flag_controlsrecurent = false;
+                    flag_controlsrecurrent = false;
                     colorSlider_grad.Value = 90 - current_grad;
                     colorSlider_zerolength.Value = (int)percent_of_zero_focus_length;
-                    flag_controlsrecurent = true;
+                    flag_controlsrecurrent = true;
                 }
 
                 // Center position as a percentage of the working image size. Example: Y1 = 300
@@ -125,17 +125,17 @@ namespace ralmeria
                 // / 100 = 0.25.
                 value2_strong = (colorSlider_strong.Value / 10.0) / 100.0;
                 value2_strong_front = (colorSlider_strong_front.Value / 10.0) / 100.0;
-                // flag3 is cleared while the front sliders are copied from the back ones. This
+                // flag_notSyncingFrontSliders is cleared while the front sliders are copied from the back ones. This
                 // makes the front ValueChanged handlers skip their own recompute during the copy,
                 // so the copied values are taken over here.
                 if (checkBox_syncBfAndFf.Checked == true)
                 {
-                    flag3 = false;
+                    flag_notSyncingFrontSliders = false;
                     colorSlider_graph_front.Value = colorSlider_graph.Value;
                     colorSlider_strong_front.Value = colorSlider_strong.Value;
                     current_speed_front = current_speed;
                     value2_strong_front = value2_strong;
-                    flag3 = true;
+                    flag_notSyncingFrontSliders = true;
                 }
             }
         }
@@ -572,12 +572,12 @@ namespace ralmeria
         }
 
         /// <summary>
-        /// The front sliders are also changed by the sync copy. flag3 is false during that copy, so
+        /// The front sliders are also changed by the sync copy. flag_notSyncingFrontSliders is false during that copy, so
         /// this handler skips the recompute then.
         /// </summary>
         private void colorSlider_strong_front_ValueChanged(object sender, EventArgs e)
         {
-            if (flag3 == true)
+            if (flag_notSyncingFrontSliders == true)
             {
                 GetCurrentParametersFromSliders();
                 paintGraphic_CreateArrayWithIndexes();
@@ -587,7 +587,7 @@ namespace ralmeria
 
         private void colorSlider_graph_front_ValueChanged(object sender, EventArgs e)
         {
-            if (flag3 == true)
+            if (flag_notSyncingFrontSliders == true)
             {
                 GetCurrentParametersFromSliders();
                 paintGraphic_CreateArrayWithIndexes();
@@ -603,7 +603,7 @@ namespace ralmeria
 
         private void colorSlider_saturation_ValueChanged(object sender, EventArgs e)
         {
-            if (flag_1 != false)
+            if (flag_notRefreshingLabels != false)
             {
                 GetValuesFromControlsAndRefreshLabels();
                 parametersChanged_MustRedraw = true;
@@ -612,13 +612,13 @@ namespace ralmeria
         }
 
         /// <summary>
-        /// flag_1 is cleared for the duration of this method, so value-changed handlers raised
+        /// flag_notRefreshingLabels is cleared for the duration of this method, so value-changed handlers raised
         /// meanwhile skip their redraw request. The boost labels show a number only when the value
         /// is nonzero.
         /// </summary>
         public void GetValuesFromControlsAndRefreshLabels()
         {
-            flag_1 = false;
+            flag_notRefreshingLabels = false;
 
             contrast = colorSlider_contrast.Value;
             brightness = colorSlider_brightness.Value;
@@ -639,7 +639,7 @@ namespace ralmeria
                 label_boostRange.Text = GS("label_boostDiapazon") + " " + int_boostRange.ToString();
             }
 
-            flag_1 = true;
+            flag_notRefreshingLabels = true;
         }
 
         private void imageComboBox2_SelectedIndexChanged(object sender, EventArgs e)

@@ -896,7 +896,7 @@ namespace ralmeria
 
 			if (e.KeyCode == System.Windows.Forms.Keys.Insert)
 			{
-				isInsOn=!isInsOn;
+				isInsertOn=!isInsertOn;
 				CheckLocksStatus();
 				return;
 			}
@@ -926,7 +926,7 @@ namespace ralmeria
 					Reestr.Keyboard.ScrollLockState=!(Reestr.Keyboard.ScrollLockState);
 					break;
 				case "3":
-					isInsOn=!isInsOn;
+					isInsertOn=!isInsertOn;
 					CheckLocksStatus();
 					break;
 			}

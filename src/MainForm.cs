@@ -470,8 +470,8 @@ namespace ralmeria
 		private int iNumberOfFiles;
 
 
-		//reload image flag
-		private bool isInsOn = false;
+		//Insert key state, toggled by the key and its status label
+		private bool isInsertOn = false;
 		#endregion
 
 
