@@ -1349,7 +1349,7 @@ namespace ralmeria
 
         }
 
-        private void progressBar_CreationOfMosaic_Click(object sender, EventArgs e)
+        private void progressBar_Creation_Click(object sender, EventArgs e)
         {
 
         }

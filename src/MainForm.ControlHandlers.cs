@@ -193,7 +193,7 @@ namespace ralmeria
             colorSlider_zerolength.Enabled = bool_EnFlag;
             button1.Enabled = bool_EnFlag;
             button_applyPreview.Enabled = bool_EnFlag;
-            progressBar_CreationOfMosaic.Enabled = !bool_EnFlag;
+            progressBar_Creation.Enabled = !bool_EnFlag;
             checkBox_syncBfAndFf.Enabled = bool_EnFlag;
 
             label_bokehtype.Enabled = bool_EnFlag;
@@ -209,7 +209,7 @@ namespace ralmeria
                 bSave.Enabled = bool_EnFlag;
             }
 
-            progressBar_CreationOfMosaic.Visible = !bool_EnFlag;
+            progressBar_Creation.Visible = !bool_EnFlag;
             addFolderToolStripMenuItem.Enabled = bool_EnFlag;
             toolStripStatusLabel_percent.Visible = !bool_EnFlag;
             // Line progress counters start from zero for every run and after it.
@@ -269,8 +269,8 @@ namespace ralmeria
                     // throws, and that tick is skipped so the next one can catch up.
                     try
                     {
-                        progressBar_CreationOfMosaic.Maximum = progressbarCreation_max;
-                        progressBar_CreationOfMosaic.Value = progressbarCreation_current;
+                        progressBar_Creation.Maximum = progressbarCreation_max;
+                        progressBar_Creation.Value = progressbarCreation_current;
                     }
                     catch{} 
                     if ( (Instance.boolMainMethodRunning_preview == false) && (Instance.boolMainMethodRunning_save == false) )
@@ -296,8 +296,8 @@ namespace ralmeria
             DisableOrEnableElements(true);
             bool_is_MakingPreview = false;
             bool_is_MakingSaved = false;
-            progressBar_CreationOfMosaic.Maximum = progressbarCreation_max;
-            progressBar_CreationOfMosaic.Value = 0;
+            progressBar_Creation.Maximum = progressbarCreation_max;
+            progressBar_Creation.Value = 0;
             if (bool_mustReInitImage == true)
             {
                 initImage();

@@ -180,7 +180,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
 		this.numericUpDown2 = new System.Windows.Forms.NumericUpDown();
 		this.imageComboBox2 = new ImageComboBox.ImageComboBox();
-		this.progressBar_CreationOfMosaic = new System.Windows.Forms.ProgressBar();
+		this.progressBar_Creation = new System.Windows.Forms.ProgressBar();
 		this.pictureBox6 = new System.Windows.Forms.PictureBox();
 		this.pictureBox7 = new System.Windows.Forms.PictureBox();
 		this.pictureBox8 = new System.Windows.Forms.PictureBox();
@@ -615,8 +615,8 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.tableLayoutPanel14.Controls.Add(this.label6, 1, 0);
 		this.tableLayoutPanel14.Controls.Add(this.linkLabel1, 0, 1);
 		this.tableLayoutPanel14.SetColumnSpan(this.linkLabel1, 2);
-		this.tableLayoutPanel14.Controls.Add(this.progressBar_CreationOfMosaic, 0, 2);
-		this.tableLayoutPanel14.SetColumnSpan(this.progressBar_CreationOfMosaic, 2);
+		this.tableLayoutPanel14.Controls.Add(this.progressBar_Creation, 0, 2);
+		this.tableLayoutPanel14.SetColumnSpan(this.progressBar_Creation, 2);
 		this.tableLayoutPanel14.AutoSize = true;
 		this.pictureBox6.Image = System.Drawing.SystemIcons.Information.ToBitmap();
 		this.pictureBox6.Size = new System.Drawing.Size(32, 32);
@@ -625,8 +625,8 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.label6.MaximumSize = new System.Drawing.Size(260, 0);
 		this.linkLabel1.AutoSize = true;
 		this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
-		this.progressBar_CreationOfMosaic.Dock = System.Windows.Forms.DockStyle.Fill;
-		this.progressBar_CreationOfMosaic.Visible = false;
+		this.progressBar_Creation.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.progressBar_Creation.Visible = false;
 		//
 		// tableLayoutPanel6: row 11, shown while saving: the other products
 		//

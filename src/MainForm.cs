@@ -200,7 +200,7 @@ namespace ralmeria
 		private System.Windows.Forms.Timer timer2;
 		private System.Windows.Forms.Timer timer3_progressbar;
 		private System.Windows.Forms.Button bSave;
-        public ProgressBar progressBar_CreationOfMosaic;
+        public ProgressBar progressBar_Creation;
         private SaveFileDialog saveFileDialog1;
         private ToolTip toolTip1;
 		private System.Windows.Forms.ImageList imageList1;
