@@ -39,8 +39,8 @@ namespace ralmeria
 		}
 
         /// <summary>
-        /// flag_notRefreshingLabels is false while GetValuesFromControlsAndRefreshLabels runs, which blocks re-entry
-        /// from control events. Otherwise the redraw is only marked as pending, and the count of
+        /// flag_notRefreshingLabels is false while GetValuesFromControlsAndRefreshLabels runs,
+        /// which blocks re-entry from control events. Otherwise the redraw is only marked as pending, and the count of
         /// ticks since the last change goes back to zero.
         /// </summary>
         public void updateView_recollect()
@@ -125,8 +125,8 @@ namespace ralmeria
                 // / 100 = 0.25.
                 value2_strong = (colorSlider_strong.Value / 10.0) / 100.0;
                 value2_strong_front = (colorSlider_strong_front.Value / 10.0) / 100.0;
-                // flag_notSyncingFrontSliders is cleared while the front sliders are copied from the back ones. This
-                // makes the front ValueChanged handlers skip their own recompute during the copy,
+                // flag_notSyncingFrontSliders is cleared while the front sliders are copied from the
+                // back ones. This makes the front ValueChanged handlers skip their own recompute during the copy,
                 // so the copied values are taken over here.
                 if (checkBox_syncBfAndFf.Checked == true)
                 {
@@ -457,10 +457,10 @@ namespace ralmeria
                 tableLayoutPanel_additOptions.RowStyles[2].Height = 0;
 
                 tableLayoutPanel_additOptions.RowStyles[3].SizeType = SizeType.Absolute;
-                tableLayoutPanel_additOptions.RowStyles[3].Height = 00;
+                tableLayoutPanel_additOptions.RowStyles[3].Height = 0;
                 
                 tableLayoutPanel_additOptions.RowStyles[4].SizeType = SizeType.Absolute;
-                tableLayoutPanel_additOptions.RowStyles[4].Height = 00;
+                tableLayoutPanel_additOptions.RowStyles[4].Height = 0;
                 
                 tableLayoutPanel_additOptions.RowStyles[5].SizeType = SizeType.Absolute;
                 tableLayoutPanel_additOptions.RowStyles[5].Height = 0;
@@ -469,13 +469,13 @@ namespace ralmeria
                 tableLayoutPanel_additOptions.RowStyles[6].Height = 0;
                 
                 tableLayoutPanel_additOptions.RowStyles[7].SizeType = SizeType.Absolute;
-                tableLayoutPanel_additOptions.RowStyles[7].Height = 00;
+                tableLayoutPanel_additOptions.RowStyles[7].Height = 0;
 
                 tableLayoutPanel_additOptions.RowStyles[8].SizeType = SizeType.Absolute;
                 tableLayoutPanel_additOptions.RowStyles[8].Height = 0;
 
                 tableLayoutPanel_additOptions.RowStyles[9].SizeType = SizeType.Absolute;
-                tableLayoutPanel_additOptions.RowStyles[9].Height = 00;
+                tableLayoutPanel_additOptions.RowStyles[9].Height = 0;
                 
                 tableLayoutPanel_additOptions.RowStyles[10].SizeType = SizeType.Absolute;
                 tableLayoutPanel_additOptions.RowStyles[10].Height = 0;
@@ -572,8 +572,8 @@ namespace ralmeria
         }
 
         /// <summary>
-        /// The front sliders are also changed by the sync copy. flag_notSyncingFrontSliders is false during that copy, so
-        /// this handler skips the recompute then.
+        /// The front sliders are also changed by the sync copy. flag_notSyncingFrontSliders is
+        /// false during that copy, so this handler skips the recompute then.
         /// </summary>
         private void colorSlider_strong_front_ValueChanged(object sender, EventArgs e)
         {
@@ -612,9 +612,9 @@ namespace ralmeria
         }
 
         /// <summary>
-        /// flag_notRefreshingLabels is cleared for the duration of this method, so value-changed handlers raised
-        /// meanwhile skip their redraw request. The boost labels show a number only when the value
-        /// is nonzero.
+        /// flag_notRefreshingLabels is cleared for the duration of this method, so value-changed
+        /// handlers raised meanwhile skip their redraw request. The boost labels show a number
+        /// only when the value is nonzero.
         /// </summary>
         public void GetValuesFromControlsAndRefreshLabels()
         {
