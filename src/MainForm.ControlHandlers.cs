@@ -931,106 +931,104 @@ namespace ralmeria
 
                 if (b_tablet_mode == true)
                 {
-                    int iiii;
-                    iiii = 25;
-                    colorSlider_grad.ThumbSize = iiii;
-                    colorSlider_zerolength.ThumbSize = iiii;
-                    colorSlider_strong.ThumbSize = iiii;
-                    colorSlider_graph.ThumbSize = iiii;
-                    colorSlider_strong_front.ThumbSize = iiii;
-                    colorSlider_graph_front.ThumbSize = iiii;
-                    colorSlider_brightness.ThumbSize = iiii;
-                    colorSlider_contrast.ThumbSize = iiii;
-                    colorSlider_saturation.ThumbSize = iiii;
+                    int size = 25;
+                    colorSlider_grad.ThumbSize = size;
+                    colorSlider_zerolength.ThumbSize = size;
+                    colorSlider_strong.ThumbSize = size;
+                    colorSlider_graph.ThumbSize = size;
+                    colorSlider_strong_front.ThumbSize = size;
+                    colorSlider_graph_front.ThumbSize = size;
+                    colorSlider_brightness.ThumbSize = size;
+                    colorSlider_contrast.ThumbSize = size;
+                    colorSlider_saturation.ThumbSize = size;
 
-                    colorSlider_bokehBoostStrength.ThumbSize = iiii;
-                    colorSlider_bokehBoostRange.ThumbSize = iiii;
+                    colorSlider_bokehBoostStrength.ThumbSize = size;
+                    colorSlider_bokehBoostRange.ThumbSize = size;
 
-                    iiii = 44;
-                    tableLayoutPanel39.RowStyles[1].Height = iiii;
-                    tableLayoutPanel39.RowStyles[3].Height = iiii;
-                    tableLayoutPanel32.RowStyles[1].Height = iiii;
-                    tableLayoutPanel32.RowStyles[4].Height = iiii;
-                    tableLayoutPanel40.RowStyles[1].Height = iiii;
-                    tableLayoutPanel40.RowStyles[4].Height = iiii;
-                    tableLayoutPanel_additOptions.RowStyles[3].Height = iiii;
-                    tableLayoutPanel_additOptions.RowStyles[6].Height = iiii;
-                    tableLayoutPanel_additOptions.RowStyles[9].Height = iiii;
+                    size = 44;
+                    tableLayoutPanel39.RowStyles[1].Height = size;
+                    tableLayoutPanel39.RowStyles[3].Height = size;
+                    tableLayoutPanel32.RowStyles[1].Height = size;
+                    tableLayoutPanel32.RowStyles[4].Height = size;
+                    tableLayoutPanel40.RowStyles[1].Height = size;
+                    tableLayoutPanel40.RowStyles[4].Height = size;
+                    tableLayoutPanel_additOptions.RowStyles[3].Height = size;
+                    tableLayoutPanel_additOptions.RowStyles[6].Height = size;
+                    tableLayoutPanel_additOptions.RowStyles[9].Height = size;
 
-                    Font FontGroupBoxMoon = new Font("Tahoma", 11);
+                    Font controlFont = new Font("Tahoma", 11);
 
-                    radioButton1.Font = FontGroupBoxMoon;
-                    radioButton2.Font = FontGroupBoxMoon;
-                    checkBox1.Font = FontGroupBoxMoon;
-                    checkBox_syncBfAndFf.Font = FontGroupBoxMoon;
+                    radioButton1.Font = controlFont;
+                    radioButton2.Font = controlFont;
+                    checkBox1.Font = controlFont;
+                    checkBox_syncBfAndFf.Font = controlFont;
 
                     button1.Padding = new Padding(17, 19, 15, 19);
-                    Padding paddin2 = new Padding(16, 19, 16, 19);
+                    Padding buttonPadding = new Padding(16, 19, 16, 19);
                     
-                    button_applyPreview.Padding = paddin2;
-                    button_Abort1.Padding = paddin2;
-                    bSave.Padding = paddin2;
-                    button_Abort.Padding = paddin2;
+                    button_applyPreview.Padding = buttonPadding;
+                    button_Abort1.Padding = buttonPadding;
+                    bSave.Padding = buttonPadding;
+                    button_Abort.Padding = buttonPadding;
 
-                    button1.Font = FontGroupBoxMoon;
-                    button_applyPreview.Font = FontGroupBoxMoon;
-                    button_Abort1.Font = FontGroupBoxMoon;
-                    bSave.Font = FontGroupBoxMoon;
-                    button_Abort.Font = FontGroupBoxMoon;
+                    button1.Font = controlFont;
+                    button_applyPreview.Font = controlFont;
+                    button_Abort1.Font = controlFont;
+                    bSave.Font = controlFont;
+                    button_Abort.Font = controlFont;
                     
-                    menuStripMain.Font = FontGroupBoxMoon;
+                    menuStripMain.Font = controlFont;
                     tableLayoutPanel1.ColumnStyles[2].Width = 436;
                 }
                 else
                 {
-                    int iiii;
-                    iiii = 10;
-                    colorSlider_grad.ThumbSize = iiii;
-                    colorSlider_zerolength.ThumbSize = iiii;
-                    colorSlider_strong.ThumbSize = iiii;
-                    colorSlider_graph.ThumbSize = iiii;
-                    colorSlider_strong_front.ThumbSize = iiii;
-                    colorSlider_graph_front.ThumbSize = iiii;
-                    colorSlider_brightness.ThumbSize = iiii;
-                    colorSlider_contrast.ThumbSize = iiii;
-                    colorSlider_saturation.ThumbSize = iiii;
+                    int size = 10;
+                    colorSlider_grad.ThumbSize = size;
+                    colorSlider_zerolength.ThumbSize = size;
+                    colorSlider_strong.ThumbSize = size;
+                    colorSlider_graph.ThumbSize = size;
+                    colorSlider_strong_front.ThumbSize = size;
+                    colorSlider_graph_front.ThumbSize = size;
+                    colorSlider_brightness.ThumbSize = size;
+                    colorSlider_contrast.ThumbSize = size;
+                    colorSlider_saturation.ThumbSize = size;
 
-                    colorSlider_bokehBoostStrength.ThumbSize = iiii;
-                    colorSlider_bokehBoostRange.ThumbSize = iiii;
+                    colorSlider_bokehBoostStrength.ThumbSize = size;
+                    colorSlider_bokehBoostRange.ThumbSize = size;
 
-                    iiii = 25;
-                    tableLayoutPanel39.RowStyles[1].Height = iiii;
-                    tableLayoutPanel39.RowStyles[3].Height = iiii;
-                    tableLayoutPanel32.RowStyles[1].Height = iiii;
-                    tableLayoutPanel32.RowStyles[4].Height = iiii;
-                    tableLayoutPanel40.RowStyles[1].Height = iiii;
-                    tableLayoutPanel40.RowStyles[4].Height = iiii;
-                    tableLayoutPanel_additOptions.RowStyles[3].Height = iiii;
-                    tableLayoutPanel_additOptions.RowStyles[6].Height = iiii;
-                    tableLayoutPanel_additOptions.RowStyles[9].Height = iiii;
+                    size = 25;
+                    tableLayoutPanel39.RowStyles[1].Height = size;
+                    tableLayoutPanel39.RowStyles[3].Height = size;
+                    tableLayoutPanel32.RowStyles[1].Height = size;
+                    tableLayoutPanel32.RowStyles[4].Height = size;
+                    tableLayoutPanel40.RowStyles[1].Height = size;
+                    tableLayoutPanel40.RowStyles[4].Height = size;
+                    tableLayoutPanel_additOptions.RowStyles[3].Height = size;
+                    tableLayoutPanel_additOptions.RowStyles[6].Height = size;
+                    tableLayoutPanel_additOptions.RowStyles[9].Height = size;
 
-                    Font FontGroupBoxMoon = new Font("Tahoma", 8);
+                    Font controlFont = new Font("Tahoma", 8);
 
-                    radioButton1.Font = FontGroupBoxMoon;
-                    radioButton2.Font = FontGroupBoxMoon;
-                    checkBox1.Font = FontGroupBoxMoon;
-                    checkBox_syncBfAndFf.Font = FontGroupBoxMoon;
+                    radioButton1.Font = controlFont;
+                    radioButton2.Font = controlFont;
+                    checkBox1.Font = controlFont;
+                    checkBox_syncBfAndFf.Font = controlFont;
 
                     button1.Padding = new Padding(7, 9, 5, 9);
-                    Padding paddin2 = new Padding(6, 9, 6, 9);
+                    Padding buttonPadding = new Padding(6, 9, 6, 9);
                     
-                    button_applyPreview.Padding = paddin2;
-                    button_Abort1.Padding = paddin2;
-                    bSave.Padding = paddin2;
-                    button_Abort.Padding = paddin2;
+                    button_applyPreview.Padding = buttonPadding;
+                    button_Abort1.Padding = buttonPadding;
+                    bSave.Padding = buttonPadding;
+                    button_Abort.Padding = buttonPadding;
 
-                    button1.Font = FontGroupBoxMoon;
-                    button_applyPreview.Font = FontGroupBoxMoon;
-                    button_Abort1.Font = FontGroupBoxMoon;
-                    bSave.Font = FontGroupBoxMoon;
-                    button_Abort.Font = FontGroupBoxMoon;
+                    button1.Font = controlFont;
+                    button_applyPreview.Font = controlFont;
+                    button_Abort1.Font = controlFont;
+                    bSave.Font = controlFont;
+                    button_Abort.Font = controlFont;
 
-                    menuStripMain.Font = FontGroupBoxMoon;
+                    menuStripMain.Font = controlFont;
                     tableLayoutPanel1.ColumnStyles[2].Width = 336;
                 }
             }
@@ -1086,12 +1084,12 @@ namespace ralmeria
 
         public string GetRegNewAffiliateURL()
         {
-            string regger = regGetBuyURL(strPublishername, strApplicationname, "0");
-            if (regger == "")
+            string buyUrl = regGetBuyURL(strPublishername, strApplicationname, "0");
+            if (buyUrl == "")
             {
-                regger =  "";
+                buyUrl =  "";
             }
-            return regger;
+            return buyUrl;
         }
 
         public string GetSubStringForAffiliates(string instring)
